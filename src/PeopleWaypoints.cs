@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PeopleWaypoints : MonoBehaviour
+{
+
+    public WaypointPath path;
+    public Transform[] paths;
+    void Awake()
+    {
+        path.waypoints = new List<Vector3>();
+        foreach (Transform obj in paths)
+        {
+            path.waypoints.Add(obj.position);
+        }
+    }
+
+    void Update()
+    {
+
+    }
+}

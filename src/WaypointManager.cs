@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class WaypointManager : MonoBehaviour
+{
+	private static WaypointManager instance;
+
+	public static WaypointManager Instance
+	{
+		get { return instance; }
+	}
+
+	/// <summary>
+	/// Other scripts wait until Instance is set. The path list is rebuilt from points, replacing
+	/// any inspector contents.
+	/// </summary>
+	void Awake()
+	{
+		instance = this;
+        waypointPaths = new List<WaypointPath>();
+        for (int i = 0; i < points.Count; i++)
+        {
+            waypointPaths.Add(points[i].path);
+        }
+    }
+
+    public List<WaypointPath> waypointPaths = new List<WaypointPath>();
+
+    public List<PeopleWaypoints> points;
+    
+    /// <summary>
+    /// Linear search by id, returning null when nothing matches.
+    /// </summary>
+    public WaypointPath GetPath(int id)
+	{
+        foreach (WaypointPath w in waypointPaths)
+		{
+			if(w.id.Equals(id))
+				return w;
+		}
+
+		return null;
+	}
+
+	/// <summary>
+	/// Replaces the list with a reversed copy; the path object itself is kept.
+	/// </summary>
+	public void InvertWaypointPath(WaypointPath path)
+	{
+		List<Vector3> points = new List<Vector3>();
+
+		for (int i = path.waypoints.Count - 1; i >= 0; i--)
+		{
+			points.Add(path.waypoints[i]);
+		}
+
+		path.waypoints = points;
+	}
+}
