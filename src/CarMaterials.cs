@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using VacuumShaders.TerrainToMesh;
 
 public class CarMaterials : MonoBehaviour {
 

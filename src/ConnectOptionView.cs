@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Photon;
+using Hashtable = ExitGames.Client.Photon.Hashtable;
 using ExitGames.Client.Photon;
 
 public class ConnectOptionView : MonoBehaviour

@@ -1,12 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PathologicalGames;
 using UnityEngine.UI;
 using DG.Tweening;
-using iTS;
 using UnityEngine.Advertisements;
-using SampleClassLibrary;
 
 #region
 /// <summary>

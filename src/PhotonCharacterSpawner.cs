@@ -15,7 +15,6 @@ public class PhotonCharacterSpawner : Photon.MonoBehaviour
     public string malePrefabName = "ArabMale";
 
 
-    Pooler pooler;
 
     public List<GameObject> networkCharacters;
     public static PhotonCharacterSpawner Instance;

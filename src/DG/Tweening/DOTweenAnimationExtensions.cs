@@ -1,8 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Core.Enums;
-using DG.Tweening.Plugins.Core.PathCore;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.Events;
 #pragma warning disable 1591

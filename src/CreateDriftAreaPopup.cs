@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Creates a drift area, which every player in the room is told of.
+/// </summary>
+public class CreateDriftAreaPopup : MonoBehaviour
+{
+	public void OnCreate() { throw new System.NotImplementedException(); }
+	public void OnCancel() { throw new System.NotImplementedException(); }
+}

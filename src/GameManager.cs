@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Offline play: traffic colours and the wanted level raised by hitting pedestrians.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+	public static GameManager Instance;
+
+	public List<Color> trafficCarColors;
+	public int wantedStars;
+
+	public delegate void OnSoundVolumeChange();
+	public static event OnSoundVolumeChange onSoundVolumeChange;
+
+	public static void RaiseOnSoundVolumeChange()
+	{
+		if (onSoundVolumeChange != null)
+		{
+			onSoundVolumeChange();
+		}
+	}
+
+	public void OnPlayerHitPeople() { throw new System.NotImplementedException(); }
+}

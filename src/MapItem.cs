@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A map marker that follows its target.
+/// </summary>
+public class MapItem : MonoBehaviour
+{
+	public Transform target;
+}

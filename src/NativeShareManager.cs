@@ -1,0 +1,11 @@
+using SA.Common.Pattern;
+using UnityEngine;
+
+/// <summary>
+/// Shares screenshots through the device's share sheet.
+/// </summary>
+public class NativeShareManager : Singleton<NativeShareManager>
+{
+	public void ShareScreenShotWithoutCallback(string title, string message, Texture2D texture) { throw new System.NotImplementedException(); }
+	public void ShareGamePlayScreenShotOnFacebook(string text, string url, Texture2D texture) { throw new System.NotImplementedException(); }
+}

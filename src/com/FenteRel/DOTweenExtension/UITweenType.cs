@@ -1,0 +1,8 @@
+namespace com.FenteRel.DOTweenExtension{
+	public enum UITweenType{
+		Position,
+		Rotation,
+		Scale,
+		Fade
+	}
+}

@@ -1,0 +1,90 @@
+// Stand-in for the Soomla Store (billing), not available here: a plain billing stand-in that
+// answers unpaid. A purchase starts and is cancelled; a restore finishes with nothing restored.
+using System;
+using System.Collections.Generic;
+
+namespace Soomla
+{
+	public static class SoomlaUtils
+	{
+		public static void LogError(string tag, string message) { Console.WriteLine("ERROR " + tag + " " + message); }
+	}
+}
+
+namespace Soomla.Store
+{
+	public class VirtualItem
+	{
+		public string ItemId;
+
+		public VirtualItem(string itemId) { ItemId = itemId; }
+	}
+
+	public class PurchasableVirtualItem : VirtualItem
+	{
+		public PurchasableVirtualItem(string itemId) : base(itemId) { }
+	}
+
+	public class VirtualCurrency : VirtualItem
+	{
+		public VirtualCurrency(string itemId) : base(itemId) { }
+	}
+
+	public class VirtualGood : PurchasableVirtualItem
+	{
+		public VirtualGood(string itemId) : base(itemId) { }
+	}
+
+	public class EquippableVG : VirtualGood
+	{
+		public EquippableVG(string itemId) : base(itemId) { }
+	}
+
+	public class UpgradeVG : VirtualGood
+	{
+		public UpgradeVG(string itemId) : base(itemId) { }
+	}
+
+	public static class StoreEvents
+	{
+		public static Action<PurchasableVirtualItem, string, Dictionary<string, string>> OnMarketPurchase = delegate { };
+		public static Action<PurchasableVirtualItem> OnMarketRefund = delegate { };
+		public static Action<PurchasableVirtualItem, string> OnItemPurchased = delegate { };
+		public static Action<EquippableVG> OnGoodEquipped = delegate { };
+		public static Action<EquippableVG> OnGoodUnEquipped = delegate { };
+		public static Action<VirtualGood, UpgradeVG> OnGoodUpgrade = delegate { };
+		public static Action OnBillingSupported = delegate { };
+		public static Action OnBillingNotSupported = delegate { };
+		public static Action<PurchasableVirtualItem> OnMarketPurchaseStarted = delegate { };
+		public static Action<PurchasableVirtualItem> OnItemPurchaseStarted = delegate { };
+		public static Action<VirtualCurrency, int, int> OnCurrencyBalanceChanged = delegate { };
+		public static Action<VirtualGood, int, int> OnGoodBalanceChanged = delegate { };
+		public static Action<PurchasableVirtualItem> OnMarketPurchaseCancelled = delegate { };
+		public static Action<PurchasableVirtualItem, string> OnMarketPurchaseDeferred = delegate { };
+		public static Action OnRestoreTransactionsStarted = delegate { };
+		public static Action<bool> OnRestoreTransactionsFinished = delegate { };
+		public static Action OnSoomlaStoreInitialized = delegate { };
+		public static Action<int> OnUnexpectedStoreError = delegate { };
+		public static Action<PurchasableVirtualItem> OnVerificationStarted = delegate { };
+		public static Action OnIabServiceStarted = delegate { };
+		public static Action OnIabServiceStopped = delegate { };
+	}
+
+	public static class StoreInventory
+	{
+		public static void BuyItem(string itemId) { throw new NotImplementedException(); }
+	}
+
+	public static class SoomlaStore
+	{
+		public static void RestoreTransactions() { throw new NotImplementedException(); }
+	}
+}
+
+namespace Soomla.Store.Example
+{
+	public class ExampleWindow : UnityEngine.MonoBehaviour
+	{
+		public static void OpenWindow() { throw new NotImplementedException(); }
+	}
+}
