@@ -61,8 +61,27 @@ namespace UnityEngine
 		public static void Reset() { throw new NotImplementedException(); }
 
 		/// <summary>
-		/// Stand-ins of other products subscribe here to clear their state on Reset.
+		/// Stand-ins of other products subscribe here to clear their state on Reset (Reset keeps
+		/// the subscribers).
 		/// </summary>
 		internal static event Action OnReset;
+
+		/// <summary>
+		/// Raised at the start of each frame, before FixedUpdate: the Photon stand-in delivers its
+		/// callbacks and sends view state here.
+		/// </summary>
+		internal static event Action OnFrameStart;
+
+		/// <summary>
+		/// Runs the action at the start of the next frame (after OnFrameStart), as a service's
+		/// answer that arrives a frame later.
+		/// </summary>
+		internal static void RunNextFrame(Action action) { throw new NotImplementedException(); }
+
+		/// <summary>
+		/// Calls the named method (any access) with the arguments on every MonoBehaviour of every
+		/// active scene object that has it, as PUN's callbacks reach them.
+		/// </summary>
+		internal static void SendMessageToAll(string methodName, params object[] args) { throw new NotImplementedException(); }
 	}
 }
