@@ -37,6 +37,7 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public class Button : Behaviour
 	{
+		[System.Serializable]
 		public class ButtonClickedEvent : UnityEvent
 		{
 		}
@@ -50,10 +51,12 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public class InputField : Behaviour
 	{
+		[System.Serializable]
 		public class OnChangeEvent : UnityEvent<string>
 		{
 		}
 
+		[System.Serializable]
 		public class SubmitEvent : UnityEvent<string>
 		{
 		}
@@ -81,6 +84,7 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public class Slider : Behaviour
 	{
+		[System.Serializable]
 		public class SliderEvent : UnityEvent<float>
 		{
 		}
