@@ -33,6 +33,7 @@ public class CommonUIManager : MonoBehaviour
 		{
 			GameSetUp();
 			Instance = this;
+			DontDestroyOnLoad(gameObject);
 		}
 	}
 

@@ -8,5 +8,16 @@ public class EnterNameView : MonoBehaviour
 {
 	public InputField inputFieldName;
 
-	public void OnOK() { throw new System.NotImplementedException(); }
+	public void OnOK()
+	{
+		string playerName = inputFieldName.text.Trim();
+		if (playerName == string.Empty)
+		{
+			CommonUIManager.Instance.messageView.ShowMessage(CommonUIManager.GetLocalizationString("Please enter your name.", "اكتب اسمك"));
+			return;
+		}
+
+		PhotonNetwork.playerName = playerName;
+		UIManager.Instance.OpenCarSelection(gameObject);
+	}
 }

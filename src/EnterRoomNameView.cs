@@ -2,14 +2,31 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Asks the name of a room to create.
+/// Asks the name of a chase or drift room to create.
 /// </summary>
 public class EnterRoomNameView : MonoBehaviour
 {
 	public ConnectOptionView connectOptionView;
 	public InputField inputFieldRoomName;
 
-	public void ShowView(bool isChase) { throw new System.NotImplementedException(); }
-	public void OnCreate() { throw new System.NotImplementedException(); }
-	public void OnBack() { throw new System.NotImplementedException(); }
+	bool isChase;
+
+	public void ShowView(bool isChase)
+	{
+		this.isChase = isChase;
+		gameObject.SetActive(true);
+	}
+
+	public void OnCreate()
+	{
+		string roomName = inputFieldRoomName.text.Trim();
+		if (roomName == string.Empty)
+		{
+			CommonUIManager.Instance.messageView.ShowMessage(CommonUIManager.GetLocalizationString("Please enter a room name.", "اكتب اسم السيرفر"));
+			return;
+		}
+
+		gameObject.SetActive(false);
+		connectOptionView.CreateGameRoom(roomName, isChase ? "CHASE" : "DRIFT");
+	}
 }

@@ -7,7 +7,22 @@ public class GameModeView : MonoBehaviour
 {
 	public AuthView authView;
 
-	public void OnOfflineMode() { throw new System.NotImplementedException(); }
-	public void OnOnlineMode() { throw new System.NotImplementedException(); }
-	public void OnBack() { throw new System.NotImplementedException(); }
+	public void OnOfflineMode()
+	{
+		CommonUIManager.Instance.isOnlineMode = false;
+		UIManager.Instance.OpenCarSelection(gameObject);
+	}
+
+	public void OnOnlineMode()
+	{
+		if (!DataManager.Instance.isPlayAsGuest)
+		{
+			authView.ShowView();
+			return;
+		}
+
+		CommonUIManager.Instance.isOnlineMode = true;
+		gameObject.SetActive(false);
+		CommonUIManager.Instance.enterNameView.gameObject.SetActive(true);
+	}
 }

@@ -8,6 +8,14 @@ public class LoaderView : MonoBehaviour
 {
 	public Text textMessage;
 
-	public void ShowView(string message) { throw new System.NotImplementedException(); }
-	public void HideView() { throw new System.NotImplementedException(); }
+	public void ShowView(string message)
+	{
+		textMessage.text = message;
+		gameObject.SetActive(true);
+	}
+
+	public void HideView()
+	{
+		gameObject.SetActive(false);
+	}
 }

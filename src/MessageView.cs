@@ -9,7 +9,26 @@ public class MessageView : MonoBehaviour
 {
 	public Text textMessage;
 
-	public void ShowMessage(string message) { throw new System.NotImplementedException(); }
-	public void ShowMessageWithAction(string message, UnityAction action) { throw new System.NotImplementedException(); }
-	public void OnOK() { throw new System.NotImplementedException(); }
+	UnityAction okAction;
+
+	public void ShowMessage(string message)
+	{
+		ShowMessageWithAction(message, null);
+	}
+
+	public void ShowMessageWithAction(string message, UnityAction action)
+	{
+		textMessage.text = message;
+		okAction = action;
+		gameObject.SetActive(true);
+	}
+
+	public void OnOK()
+	{
+		gameObject.SetActive(false);
+		if (okAction != null)
+		{
+			okAction();
+		}
+	}
 }

@@ -6,6 +6,13 @@ using UnityEngine;
 /// </summary>
 public class NativeShareManager : Singleton<NativeShareManager>
 {
-	public void ShareScreenShotWithoutCallback(string title, string message, Texture2D texture) { throw new System.NotImplementedException(); }
-	public void ShareGamePlayScreenShotOnFacebook(string text, string url, Texture2D texture) { throw new System.NotImplementedException(); }
+	public void ShareScreenShotWithoutCallback(string title, string message, Texture2D texture)
+	{
+		AndroidSocialGate.StartShareIntent(title, message, texture);
+	}
+
+	public void ShareGamePlayScreenShotOnFacebook(string text, string url, Texture2D texture)
+	{
+		AndroidSocialGate.StartShareIntent(text, text + "\n" + url, texture, "facebook");
+	}
 }

@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Lists the lobby's rooms as rows; joins by row or by name.
+/// Lists the lobby's rooms as rows (rows update and remove themselves, the list adds rows for new
+/// rooms); joins by row or by a room's name.
 /// </summary>
 public class RoomListAndJoiningview : MonoBehaviour
 {
@@ -12,6 +13,57 @@ public class RoomListAndJoiningview : MonoBehaviour
 	public Transform content;
 	public InputField inputFieldRoomName;
 
-	public void OnJoinByName() { throw new System.NotImplementedException(); }
-	public void OnBack() { throw new System.NotImplementedException(); }
+	void OnEnable()
+	{
+		PhotonNetworkManager.onPhotonReceivedRoomListUpdate += AddNewRooms;
+		PhotonNetworkManager.onPhotonRoomJoined += PhotonNetworkManager_onPhotonRoomJoined;
+		PhotonNetworkManager.onPhotonRoomJoinFailed += PhotonNetworkManager_onPhotonRoomJoinFailed;
+		AddNewRooms();
+	}
+
+	void OnDisable()
+	{
+		PhotonNetworkManager.onPhotonReceivedRoomListUpdate -= AddNewRooms;
+		PhotonNetworkManager.onPhotonRoomJoined -= PhotonNetworkManager_onPhotonRoomJoined;
+		PhotonNetworkManager.onPhotonRoomJoinFailed -= PhotonNetworkManager_onPhotonRoomJoinFailed;
+	}
+
+	void AddNewRooms()
+	{
+		foreach (RoomInfo room in PhotonNetwork.GetRoomList())
+		{
+			if (roomItems.Exists(item => item.thisRoomInfo.name.Equals(room.name)))
+			{
+				continue;
+			}
+			RoomItemView roomItem = Instantiate(roomItemPrefab);
+			roomItem.transform.SetParent(content, false);
+			roomItem.InitRoom(room, this);
+			roomItems.Add(roomItem);
+		}
+	}
+
+	void PhotonNetworkManager_onPhotonRoomJoined()
+	{
+		CommonUIManager.Instance.loaderView.HideView();
+		gameObject.SetActive(false);
+	}
+
+	void PhotonNetworkManager_onPhotonRoomJoinFailed(string errorMessage)
+	{
+		CommonUIManager.Instance.loaderView.HideView();
+		CommonUIManager.Instance.messageView.ShowMessage(errorMessage);
+	}
+
+	public void OnJoinByName()
+	{
+		PhotonNetwork.JoinRoom(inputFieldRoomName.text.Trim());
+		CommonUIManager.Instance.loaderView.ShowView(CommonUIManager.GetLocalizationString("JOINING GAME...", "جاري الانضمام"));
+	}
+
+	public void OnBack()
+	{
+		gameObject.SetActive(false);
+		CommonUIManager.Instance.connectOptionView.gameObject.SetActive(true);
+	}
 }

@@ -9,4 +9,19 @@ public class ShowcaseCamera : MonoBehaviour
 
 	public Transform target;
 	public float rotationSpeed = 0.2f;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	void Update()
+	{
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
+		{
+			Quaternion orbit = Quaternion.AngleAxis(Input.GetTouch(0).deltaPosition.x * rotationSpeed, Vector3.up);
+			transform.position = target.position + orbit * (transform.position - target.position);
+			transform.rotation = orbit * transform.rotation;
+		}
+	}
 }

@@ -10,7 +10,24 @@ public class TopBarView : MonoBehaviour
 	public Text textGold;
 	public GameObject gameModeToggle;
 
-	public void UpdateView() { throw new System.NotImplementedException(); }
-	public void ShowView() { throw new System.NotImplementedException(); }
-	public void HideView() { throw new System.NotImplementedException(); }
+	void OnEnable()
+	{
+		UpdateView();
+	}
+
+	public void UpdateView()
+	{
+		textCash.text = DataManager.Instance.Cash.ToString();
+		textGold.text = DataManager.Instance.Gold.ToString();
+	}
+
+	public void ShowView()
+	{
+		gameObject.SetActive(true);
+	}
+
+	public void HideView()
+	{
+		gameObject.SetActive(false);
+	}
 }
