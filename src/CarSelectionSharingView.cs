@@ -27,8 +27,6 @@ public class CarSelectionSharingView : MonoBehaviour
 	{
 		// Capturing starts on each enable, so every opening of the panel takes a fresh screenshot.
 		StartCoroutine("WaitAndTakeScreenShot");
-		// Added on every enable while OnDisable removes nothing, so reopening the panel adds the
-		// handlers again and one result then runs them more than once.
 		AndroidSocialGate.OnShareIntentCallback += AndroidSocialGate_OnShareIntentCallback;
 		AndroidInstagramManager.OnPostingCompleteAction += OnPostingCompleteAction;
 	}
@@ -99,7 +97,8 @@ public class CarSelectionSharingView : MonoBehaviour
 
 	void OnDisable()
 	{
-
+		AndroidSocialGate.OnShareIntentCallback -= AndroidSocialGate_OnShareIntentCallback;
+		AndroidInstagramManager.OnPostingCompleteAction -= OnPostingCompleteAction;
 	}
 
 	IEnumerator WaitAndTakeScreenShot()

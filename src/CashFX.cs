@@ -1,10 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// The cash effect of the HUD.
+/// The HUD's cash effect.
 /// </summary>
 public class CashFX : MonoBehaviour
 {
-	public void Show() { throw new System.NotImplementedException(); }
-	public void Hide() { throw new System.NotImplementedException(); }
+	public void Show()
+	{
+		gameObject.SetActive(true);
+	}
+
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
 }

@@ -5,6 +5,9 @@ using UnityEngine;
 /// </summary>
 public class CreateDriftAreaPopup : MonoBehaviour
 {
-	public void OnCreate() { throw new System.NotImplementedException(); }
-	public void OnCancel() { throw new System.NotImplementedException(); }
+	public void OnCreate()
+	{
+		gameObject.SetActive(false);
+		PhotonNetworkManager.Instance.SendCreateDriftArea(PhotonNetwork.playerName);
+	}
 }

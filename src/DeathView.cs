@@ -6,6 +6,17 @@ using UnityEngine;
 /// </summary>
 public class DeathView : MonoBehaviour
 {
-	public void ShowView(CharacterRespawner respawner) { throw new System.NotImplementedException(); }
-	public void OnRespawn() { throw new System.NotImplementedException(); }
+	CharacterRespawner respawner;
+
+	public void ShowView(CharacterRespawner respawner)
+	{
+		this.respawner = respawner;
+		gameObject.SetActive(true);
+	}
+
+	public void OnRespawn()
+	{
+		gameObject.SetActive(false);
+		respawner.Spawn();
+	}
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The driven car's looks: writing, paint, posters and suspension.
+/// The driven car's looks: writing, paint, posters and suspension, set as SelectionCar sets the
+/// shown car's.
 /// </summary>
 public class GameCar : MonoBehaviour
 {
@@ -22,9 +23,64 @@ public class GameCar : MonoBehaviour
 	public CarMaterials carMaterials;
 	public ToyotoInvertColor toyotoInvertColor;
 
-	public void SetWriting(string text, Color color) { throw new System.NotImplementedException(); }
-	public void SetPainting(Color color) { throw new System.NotImplementedException(); }
-	public void SetMaterialColor(Color color) { throw new System.NotImplementedException(); }
-	public void SetPoster(Sprite front, Sprite back, Sprite left, Sprite right) { throw new System.NotImplementedException(); }
-	public void SetSuspensions(CarInfo carInfo) { throw new System.NotImplementedException(); }
+	public void SetWriting(string text, Color color)
+	{
+		textWriting.text = text;
+		textWriting.color = color;
+	}
+
+	/// <summary>
+	/// Paints the shared material, so a change to the prefab reaches its copies.
+	/// </summary>
+	public void SetPainting(Color color)
+	{
+		goBody.GetComponent<MeshRenderer>().sharedMaterial.color = color;
+		if (carMaterials != null)
+		{
+			carMaterials.SetCarMaterials(color);
+		}
+		if (toyotoInvertColor != null)
+		{
+			toyotoInvertColor.SetInvertColorSharedMaterial(color);
+		}
+	}
+
+	/// <summary>
+	/// Paints this car's own material only.
+	/// </summary>
+	public void SetMaterialColor(Color color)
+	{
+		goBody.GetComponent<MeshRenderer>().material.color = color;
+		if (carMaterials != null)
+		{
+			carMaterials.SetCarMaterials(color);
+		}
+		if (toyotoInvertColor != null)
+		{
+			toyotoInvertColor.SetInvertColor(color);
+		}
+	}
+
+	public void SetPoster(Sprite front, Sprite back, Sprite left, Sprite right)
+	{
+		imageFront.sprite = front;
+		imageBack.sprite = back;
+		imageLeft.sprite = left;
+		imageRight.sprite = right;
+	}
+
+	/// <summary>
+	/// Suspension values 0..1 map to a distance of 0.05 to 0.45.
+	/// </summary>
+	public void SetSuspensions(CarInfo carInfo)
+	{
+		foreach (WheelCollider t in frontSuspension)
+		{
+			t.suspensionDistance = Mathf.Lerp(0.05f, 0.45f, carInfo.frontSuspension);
+		}
+		foreach (WheelCollider t in rearSuspension)
+		{
+			t.suspensionDistance = Mathf.Lerp(0.05f, 0.45f, carInfo.rearSuspension);
+		}
+	}
 }

@@ -22,5 +22,17 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
-	public void OnPlayerHitPeople() { throw new System.NotImplementedException(); }
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	/// <summary>
+	/// Each pedestrian hit raises the wanted level by one star.
+	/// </summary>
+	public void OnPlayerHitPeople()
+	{
+		wantedStars++;
+		GamePlayView.Instance.SetStar(wantedStars);
+	}
 }

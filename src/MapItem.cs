@@ -6,4 +6,9 @@ using UnityEngine;
 public class MapItem : MonoBehaviour
 {
 	public Transform target;
+
+	void LateUpdate()
+	{
+		transform.position = target.position;
+	}
 }

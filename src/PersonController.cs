@@ -201,7 +201,8 @@ public class PersonController : MonoBehaviour
             Instance.player.GetComponent<PlayerHangoutModeMoving>().enabled = false;
             Instance.player.GetComponent<PlayerNetworkObjerver>().hangoutCarPlayer = null;
             currentCar = playerCarSelector.nearestCar.gameObject;
-            currentCarID = currentCar.GetComponent<PhotonCarObserver>().photonView.owner.ID;
+            PhotonCarObserver carObserver = currentCar.GetComponent<PhotonCarObserver>();
+            currentCarID = carObserver != null ? carObserver.photonView.owner.ID : PhotonNetwork.player.ID;
             var currentCarController = currentCar.GetComponent<RCC_CarControllerV3>();
             var toggleController = currentCar.GetComponent<CarControllSwitcher>();
             if (toggleController != null)
@@ -229,9 +230,8 @@ public class PersonController : MonoBehaviour
             Instance.playerProperties.SwitchControll(mode, true);
             Instance.player.GetComponent<PlayerDriveModeController>().SetPlayerIKConfigStart(currentCar.GetComponent<GameCar>().playerDriveModeConfig);
             playerCarSelector.ReleaseCars();
-            currentCarID = currentCar.GetComponent<PhotonCarObserver>().photonView.owner.ID;
             // Listeners receive the car owner's Photon ID.
-            RaiseOnPlayerControllSwitch ( mode , currentCar.GetComponent<PhotonCarObserver>().photonView.owner.ID );
+            RaiseOnPlayerControllSwitch ( mode , currentCarID );
         }
         else if (mode == PlayerControllMode.WALKING)
         {

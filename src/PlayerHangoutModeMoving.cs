@@ -6,4 +6,13 @@ using UnityEngine;
 public class PlayerHangoutModeMoving : MonoBehaviour
 {
 	public Transform connectedChild;
+
+	void LateUpdate()
+	{
+		if (connectedChild != null)
+		{
+			transform.position = connectedChild.position;
+			transform.rotation = connectedChild.rotation;
+		}
+	}
 }

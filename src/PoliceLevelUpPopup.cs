@@ -8,6 +8,14 @@ public class PoliceLevelUpPopup : MonoBehaviour
 {
 	public Text textRank;
 
-	public void ShowPopup(int rankIndex) { throw new System.NotImplementedException(); }
-	public void OnOK() { throw new System.NotImplementedException(); }
+	public void ShowPopup(int rankIndex)
+	{
+		textRank.text = DataManager.Instance.policeLevels.policeRanks[rankIndex].PoliceRankType.ToString().Replace('_', ' ');
+		gameObject.SetActive(true);
+	}
+
+	public void OnOK()
+	{
+		gameObject.SetActive(false);
+	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sound effects.
+/// Plays the game's sound effects at the player's volume.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
@@ -10,5 +10,15 @@ public class SoundManager : MonoBehaviour
 	public AudioSource audioSource;
 	public AudioClip policeInformClip;
 
-	public void PlayPoliceInform() { throw new System.NotImplementedException(); }
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	public void PlayPoliceInform()
+	{
+		audioSource.clip = policeInformClip;
+		audioSource.volume = DataManager.Instance.SoundVolume;
+		audioSource.Play();
+	}
 }
