@@ -21,6 +21,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material sharedMaterial;
+		[NonSerialized]
 		Material ownMaterial;
 
 		/// <summary>
@@ -99,6 +100,14 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 
-		public Vector3 WorldToScreenPoint(Vector3 position) { throw new NotImplementedException(); }
+		/// <summary>
+		/// A simple perspective on the 1920x1080 screen; z is the depth in front of the camera.
+		/// </summary>
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			float f = Screen.height * 0.5f / (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			return new Vector3(Screen.width * 0.5f + p.x / p.z * f, Screen.height * 0.5f + p.y / p.z * f, p.z);
+		}
 	}
 }

@@ -1,5 +1,8 @@
 // Stand-in for Unity's Time, Screen, Application, Debug, Resources and PlayerPrefs (the engine is not available here).
 using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -11,15 +14,19 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime { get { throw new NotImplementedException(); } }
-		public static float time { get { throw new NotImplementedException(); } }
-		public static float timeScale { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+		internal static double now;
+		internal static int frame;
+		internal static float delta = 1f / 60f, scale = 1f;
+
+		public static float deltaTime { get { return delta; } }
+		public static float time { get { return (float)now; } }
+		public static float timeScale { get { return scale; } set { scale = value; } }
 	}
 
 	public static class Screen
 	{
-		public static int width { get { throw new NotImplementedException(); } }
-		public static int height { get { throw new NotImplementedException(); } }
+		public static int width { get { return 1920; } }
+		public static int height { get { return 1080; } }
 	}
 
 	public static class Application
@@ -28,11 +35,23 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
-		public static string persistentDataPath { get { throw new NotImplementedException(); } }
+		/// <summary>
+		/// The environment variable GAME_DATA_DIR (default ./save), created when missing.
+		/// </summary>
+		public static string persistentDataPath
+		{
+			get
+			{
+				string path = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+				if (string.IsNullOrEmpty(path)) path = "./save";
+				Directory.CreateDirectory(path);
+				return path;
+			}
+		}
 
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
 
-		public static void LoadLevel(int index) { throw new NotImplementedException(); }
+		public static void LoadLevel(int index) { StandIn.RequestLoad(index); }
 	}
 
 	public static class Debug
@@ -44,23 +63,65 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static Object Load(string path) { throw new NotImplementedException(); }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+		public static Object Load(string path)
+		{
+			GameObject prefab;
+			return StandIn.prefabs.TryGetValue(path, out prefab) ? prefab : null;
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			Object found = Load(path);
+			return typeof(Component).IsAssignableFrom(typeof(T)) && found is GameObject ? ((GameObject)found).GetComponent(typeof(T)) as T : found as T;
+		}
 		public static void UnloadUnusedAssets() { }
 	}
 
+	/// <summary>
+	/// Kept in PlayerPrefs.json under Application.persistentDataPath, written on every change.
+	/// </summary>
 	public static class PlayerPrefs
 	{
-		public static bool HasKey(string key) { throw new NotImplementedException(); }
-		public static void DeleteKey(string key) { throw new NotImplementedException(); }
-		public static void DeleteAll() { throw new NotImplementedException(); }
-		public static void Save() { throw new NotImplementedException(); }
-		public static int GetInt(string key, int defaultValue = 0) { throw new NotImplementedException(); }
-		public static void SetInt(string key, int value) { throw new NotImplementedException(); }
-		public static float GetFloat(string key, float defaultValue = 0f) { throw new NotImplementedException(); }
-		public static void SetFloat(string key, float value) { throw new NotImplementedException(); }
-		public static string GetString(string key, string defaultValue = "") { throw new NotImplementedException(); }
-		public static void SetString(string key, string value) { throw new NotImplementedException(); }
+		internal static Dictionary<string, object> cache;
+
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+
+		static Dictionary<string, object> Prefs
+		{
+			get
+			{
+				if (cache == null)
+				{
+					cache = File.Exists(FilePath)
+						? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(FilePath), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None })
+						: new Dictionary<string, object>();
+				}
+				return cache;
+			}
+		}
+
+		static T Get<T>(string key, T defaultValue)
+		{
+			object value;
+			return Prefs.TryGetValue(key, out value) && value is T ? (T)value : defaultValue;
+		}
+
+		static void Set(string key, object value)
+		{
+			Prefs[key] = value;
+			Save();
+		}
+
+		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
+		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
+		public static void DeleteAll() { Prefs.Clear(); Save(); }
+		public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Prefs)); }
+		public static int GetInt(string key, int defaultValue = 0) { return (int)Get<long>(key, defaultValue); }
+		public static void SetInt(string key, int value) { Set(key, (long)value); }
+		public static float GetFloat(string key, float defaultValue = 0f) { return (float)Get<double>(key, defaultValue); }
+		public static void SetFloat(string key, float value) { Set(key, (double)value); }
+		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
+		public static void SetString(string key, string value) { Set(key, value); }
 	}
 
 	public class ScriptableObject : Object
@@ -73,7 +134,19 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
-		public static void LoadScene(int sceneBuildIndex) { throw new System.NotImplementedException(); }
-		public static void LoadScene(string sceneName) { throw new System.NotImplementedException(); }
+		public static void LoadScene(int sceneBuildIndex) { UnityEngine.StandIn.RequestLoad(sceneBuildIndex); }
+
+		public static void LoadScene(string sceneName)
+		{
+			foreach (var scene in UnityEngine.StandIn.scenes)
+			{
+				if (scene.Value.name == sceneName)
+				{
+					UnityEngine.StandIn.RequestLoad(scene.Key);
+					return;
+				}
+			}
+			UnityEngine.Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
+		}
 	}
 }

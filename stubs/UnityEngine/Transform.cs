@@ -23,7 +23,26 @@ namespace UnityEngine
 
 		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
-		public void SetParent(Transform newParent, bool worldPositionStays) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Keeps the world pose when asked (scale approximately); the object's active state follows its new parent.
+		/// </summary>
+		public void SetParent(Transform newParent, bool worldPositionStays)
+		{
+			bool was = attachedObject.activeInHierarchy;
+			Vector3 p = position, s = lossyScale;
+			Quaternion r = rotation;
+			if (parentTransform is object) parentTransform.children.Remove(this);
+			parentTransform = newParent == null ? null : newParent;
+			if (parentTransform is object) parentTransform.children.Add(this);
+			if (worldPositionStays)
+			{
+				position = p;
+				rotation = r;
+				Vector3 ps = parentTransform is null ? Vector3.one : parentTransform.lossyScale;
+				localScale = new Vector3(Divide(s.x, ps.x), Divide(s.y, ps.y), Divide(s.z, ps.z));
+			}
+			StandIn.ActiveChanged(attachedObject, was);
+		}
 
 		public Transform root
 		{

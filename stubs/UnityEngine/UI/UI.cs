@@ -126,7 +126,8 @@ namespace UnityEngine
 
 		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
 		{
-			throw new System.NotImplementedException();
+			localPoint = rect.InverseTransformPoint(new Vector3(screenPoint.x, screenPoint.y, rect.position.z));
+			return true;
 		}
 	}
 }
