@@ -192,16 +192,29 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> live = StandIn.colliders.FindAll(c => c.counted);
-			Bounds[] box = live.ConvertAll(c => c.bounds).ToArray();
-			Transform[] root = live.ConvertAll(c => c.transform.root).ToArray();
-			var now = new Dictionary<long, (Collider a, Collider b, bool trigger)>();
-			for (int i = 0; i < live.Count; i++)
+			int n = live.Count;
+			Vector3[] lo = new Vector3[n], hi = new Vector3[n];
+			Transform[] root = new Transform[n];
+			int[] order = new int[n];
+			for (int i = 0; i < n; i++)
 			{
-				for (int j = i + 1; j < live.Count; j++)
+				Bounds box = live[i].bounds;
+				lo[i] = box.min;
+				hi[i] = box.max;
+				root[i] = live[i].transform.root;
+				order[i] = i;
+			}
+			Array.Sort(order, (i, j) => lo[i].x.CompareTo(lo[j].x));
+			var now = new Dictionary<long, (Collider a, Collider b, bool trigger)>();
+			for (int oi = 0; oi < n; oi++)
+			{
+				for (int oj = oi + 1; oj < n && lo[order[oj]].x <= hi[order[oi]].x; oj++)
 				{
+					int i = Math.Min(order[oi], order[oj]), j = Math.Max(order[oi], order[oj]);
 					Collider a = live[i], b = live[j];
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (ReferenceEquals(root[i], root[j]) || !box[i].Intersects(box[j]) || !trigger && a.body is null && b.body is null) continue;
+					if (ReferenceEquals(root[i], root[j]) || lo[i].y > hi[j].y || lo[j].y > hi[i].y || lo[i].z > hi[j].z || lo[j].z > hi[i].z
+						|| !trigger && a.body is null && b.body is null) continue;
 					now[((long)a.id << 32) | (uint)b.id] = (a, b, trigger);
 				}
 			}

@@ -60,7 +60,7 @@ namespace UnityEngine
 		static float Normalize(float angle)
 		{
 			angle %= 360f;
-			if (angle < 0f) angle += 360f;
+			if (angle <= 0f) angle += 360f;
 			if (angle >= 359.9999f) angle = 0f;
 			return angle;
 		}
