@@ -453,9 +453,10 @@ namespace UnityEngine
 		/// </summary>
 		internal static void LogException(Exception e)
 		{
-			string trace = e.StackTrace ?? string.Empty;
-			int end = trace.IndexOf('\n');
-			Debug.LogError(e.GetType().Name + ": " + e.Message + " " + (end < 0 ? trace : trace.Substring(0, end)).Trim());
+			string line = (e.StackTrace ?? string.Empty).Split('\n')[0].Trim();
+			int at = line.IndexOf(" in ");
+			if (at >= 0) line = line.Substring(0, at + 4) + System.IO.Path.GetFileName(line.Substring(at + 4));
+			Debug.LogError(e.GetType().Name + ": " + e.Message + " " + line);
 		}
 	}
 }
