@@ -53,7 +53,7 @@ public class PhotonPlayer
 		this.name = name;
 	}
 
-	public bool isMasterClient { get { throw new NotImplementedException(); } }
+	public bool isMasterClient { get { return PhotonNetwork.inRoom && Equals(PhotonNetwork.masterClient); } }
 
 	public override bool Equals(object obj)
 	{
@@ -84,6 +84,8 @@ public class RoomInfo
 
 public class Room : RoomInfo
 {
+	internal bool visible = true;
+	internal int scene = -1;
 }
 
 public class PhotonMessageInfo
