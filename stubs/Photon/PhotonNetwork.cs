@@ -253,7 +253,7 @@ public static class PhotonNetwork
 	}
 
 	/// <summary>
-	/// Ten times a second each view owned here writes its observed components to the server.
+	/// Ten times a second each started view owned here writes its observed components to the server.
 	/// </summary>
 	static void SendViews()
 	{
@@ -261,7 +261,7 @@ public static class PhotonNetwork
 		lastSend = Time.time;
 		foreach (PhotonView view in Views())
 		{
-			if (!view.isMine || !view.gameObject.activeInHierarchy) continue;
+			if (!view.isMine || !view.started || !view.gameObject.activeInHierarchy) continue;
 			List<object> values = new List<object>();
 			view.Serialize(new PhotonStream(true, values));
 			PhotonServer.states[view.viewID] = values;

@@ -39,6 +39,11 @@ public static class PhotonServer
 	/// </summary>
 	public static PhotonPlayer Join(string playerName)
 	{
+		if (!PhotonNetwork.inRoom)
+		{
+			Debug.Log("Not in a room");
+			return null;
+		}
 		PhotonPlayer joined = new PhotonPlayer(false, PhotonNetwork.nextActor++, playerName);
 		PhotonNetwork.others.Add(joined);
 		PhotonNetwork.room.playerCount++;
