@@ -1,20 +1,19 @@
 // Stand-in for Anti-Cheat Toolkit's ObscuredPrefs (asset-store package, not available here): the
 // values are kept in PlayerPrefs.
-using System;
 using UnityEngine;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	public static class ObscuredPrefs
 	{
-		public static bool HasKey(string key) { throw new NotImplementedException(); }
-		public static void SetBool(string key, bool value) { throw new NotImplementedException(); }
-		public static bool GetBool(string key, bool defaultValue = false) { throw new NotImplementedException(); }
-		public static void SetInt(string key, int value) { throw new NotImplementedException(); }
-		public static int GetInt(string key, int defaultValue = 0) { throw new NotImplementedException(); }
-		public static void SetFloat(string key, float value) { throw new NotImplementedException(); }
-		public static float GetFloat(string key, float defaultValue = 0f) { throw new NotImplementedException(); }
-		public static void SetString(string key, string value) { throw new NotImplementedException(); }
-		public static string GetString(string key, string defaultValue = "") { throw new NotImplementedException(); }
+		public static bool HasKey(string key) { return PlayerPrefs.HasKey(key); }
+		public static void SetBool(string key, bool value) { PlayerPrefs.SetInt(key, value ? 1 : 0); }
+		public static bool GetBool(string key, bool defaultValue = false) { return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0; }
+		public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
+		public static int GetInt(string key, int defaultValue = 0) { return PlayerPrefs.GetInt(key, defaultValue); }
+		public static void SetFloat(string key, float value) { PlayerPrefs.SetFloat(key, value); }
+		public static float GetFloat(string key, float defaultValue = 0f) { return PlayerPrefs.GetFloat(key, defaultValue); }
+		public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value); }
+		public static string GetString(string key, string defaultValue = "") { return PlayerPrefs.GetString(key, defaultValue); }
 	}
 }

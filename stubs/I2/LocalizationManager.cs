@@ -4,5 +4,7 @@ namespace I2.Loc
 	public static class LocalizationManager
 	{
 		public static string CurrentLanguage = "English";
+
+		static LocalizationManager() { UnityEngine.StandIn.OnReset += () => CurrentLanguage = "English"; }
 	}
 }

@@ -2,6 +2,7 @@
 // answers unpaid. A purchase starts and is cancelled; a restore finishes with nothing restored.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Soomla
 {
@@ -72,12 +73,39 @@ namespace Soomla.Store
 
 	public static class StoreInventory
 	{
-		public static void BuyItem(string itemId) { throw new NotImplementedException(); }
+		static bool payNext;
+
+		static StoreInventory() { StandIn.OnReset += () => payNext = false; }
+
+		/// <summary>
+		/// Test hook: the next purchase is paid instead of cancelled.
+		/// </summary>
+		public static void PayNextPurchase() { payNext = true; }
+
+		public static void BuyItem(string itemId)
+		{
+			PurchasableVirtualItem item = new PurchasableVirtualItem(itemId);
+			bool paid = payNext;
+			payNext = false;
+			Console.WriteLine("Soomla buy " + itemId);
+			StoreEvents.OnMarketPurchaseStarted(item);
+			StandIn.RunNextFrame(() =>
+			{
+				Console.WriteLine("Soomla purchase " + (paid ? "paid " : "cancelled ") + itemId);
+				if (paid) StoreEvents.OnMarketPurchase(item, "", new Dictionary<string, string>());
+				else StoreEvents.OnMarketPurchaseCancelled(item);
+			});
+		}
 	}
 
 	public static class SoomlaStore
 	{
-		public static void RestoreTransactions() { throw new NotImplementedException(); }
+		public static void RestoreTransactions()
+		{
+			Console.WriteLine("Soomla restore transactions");
+			StoreEvents.OnRestoreTransactionsStarted();
+			StandIn.RunNextFrame(() => StoreEvents.OnRestoreTransactionsFinished(true));
+		}
 	}
 }
 
@@ -85,6 +113,32 @@ namespace Soomla.Store.Example
 {
 	public class ExampleWindow : UnityEngine.MonoBehaviour
 	{
-		public static void OpenWindow() { throw new NotImplementedException(); }
+		/// <summary>
+		/// Activates the scene's object named ExampleWindow, or creates it.
+		/// </summary>
+		public static void OpenWindow()
+		{
+			GameObject window = null;
+			foreach (GameObject root in StandIn.GetRootObjects())
+				if (window == null) window = Find(root.transform);
+			if (window == null)
+			{
+				window = new GameObject("ExampleWindow");
+				window.AddComponent<ExampleWindow>();
+			}
+			window.SetActive(true);
+			Console.WriteLine("Soomla example window opened");
+		}
+
+		static GameObject Find(Transform t)
+		{
+			if (t.name == "ExampleWindow") return t.gameObject;
+			foreach (Transform child in t)
+			{
+				GameObject found = Find(child);
+				if (found != null) return found;
+			}
+			return null;
+		}
 	}
 }

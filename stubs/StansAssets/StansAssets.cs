@@ -21,7 +21,21 @@ namespace SA.Common.Pattern
 	/// </summary>
 	public abstract class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 	{
-		public static T Instance { get { throw new NotImplementedException(); } }
+		static T instance;
+
+		public static T Instance
+		{
+			get
+			{
+				if (instance == null)
+				{
+					GameObject go = new GameObject(typeof(T).Name);
+					DontDestroyOnLoad(go);
+					instance = go.AddComponent<T>();
+				}
+				return instance;
+			}
+		}
 	}
 }
 
@@ -45,9 +59,12 @@ public class GoogleMobileAdBanner
 
 public static class GoogleMobileAd
 {
-	public static void RecordInAppResolution(GADInAppResolution resolution) { throw new NotImplementedException(); }
+	public static void RecordInAppResolution(GADInAppResolution resolution) { Console.WriteLine("GoogleMobileAd RecordInAppResolution " + resolution); }
 }
 
+/// <summary>
+/// iOS post results: never raised here, as the device is Android.
+/// </summary>
 public static class IOSSocialManager
 {
 	public static event Action<SA.Common.Models.Result> OnTwitterPostResult;
@@ -57,19 +74,33 @@ public static class IOSSocialManager
 
 public static class IOSNativePopUpManager
 {
-	public static void showMessage(string title, string message) { throw new NotImplementedException(); }
+	public static void showMessage(string title, string message) { Console.WriteLine("Popup " + title + ": " + message); }
 }
 
 public static class AndroidSocialGate
 {
 	public static event Action<bool, string> OnShareIntentCallback;
 
-	public static void StartShareIntent(string caption, string message, Texture2D texture, string packageNamePattern = "") { throw new NotImplementedException(); }
+	static readonly string[] shareApps = { "com.twitter.android", "com.instagram.android", "com.facebook.katana" };
+
+	/// <summary>
+	/// The share goes to the first of the device's share apps whose package contains the pattern.
+	/// </summary>
+	public static void StartShareIntent(string caption, string message, Texture2D texture, string packageNamePattern = "")
+	{
+		string app = Array.Find(shareApps, a => a.Contains(packageNamePattern));
+		Console.WriteLine("Share intent to " + app + ": " + caption + " | " + message);
+		StandIn.RunNextFrame(() => OnShareIntentCallback?.Invoke(app != null, app));
+	}
 }
 
 public class AndroidInstagramManager : SA.Common.Pattern.Singleton<AndroidInstagramManager>
 {
 	public static event Action<InstagramPostResult> OnPostingCompleteAction;
 
-	public void Share(Texture2D texture, string message) { throw new NotImplementedException(); }
+	public void Share(Texture2D texture, string message)
+	{
+		Console.WriteLine("Instagram share: " + message);
+		StandIn.RunNextFrame(() => OnPostingCompleteAction?.Invoke(InstagramPostResult.Success));
+	}
 }

@@ -18,8 +18,29 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		public static void Initialize(string gameId) { throw new NotImplementedException(); }
-		public static bool IsReady(string placementId) { throw new NotImplementedException(); }
-		public static void Show(string placementId, ShowOptions showOptions) { throw new NotImplementedException(); }
+		/// <summary>
+		/// The result each shown ad reports a frame later (a test may choose Skipped or Failed).
+		/// </summary>
+		public static ShowResult showResult = ShowResult.Finished;
+		static bool initialized;
+
+		static Advertisement()
+		{
+			StandIn.OnReset += () =>
+			{
+				initialized = false;
+				showResult = ShowResult.Finished;
+			};
+		}
+
+		public static void Initialize(string gameId) { initialized = true; }
+		public static bool IsReady(string placementId) { return initialized; }
+
+		public static void Show(string placementId, ShowOptions showOptions)
+		{
+			Console.WriteLine("Unity Ads show " + placementId);
+			ShowResult result = showResult;
+			StandIn.RunNextFrame(() => showOptions.resultCallback?.Invoke(result));
+		}
 	}
 }
