@@ -112,7 +112,6 @@ public static class RCC_CreateAudioSource
 		source.volume = volume;
 		source.clip = audioClip;
 		source.loop = loop;
-		source.playOnAwake = false;
 		if (playNow) source.Play();
 		return source;
 	}

@@ -2,6 +2,7 @@
 // answers unpaid. A purchase starts and is cancelled; a restore finishes with nothing restored.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace Soomla
@@ -69,6 +70,19 @@ namespace Soomla.Store
 		public static Action<PurchasableVirtualItem> OnVerificationStarted = delegate { };
 		public static Action OnIabServiceStarted = delegate { };
 		public static Action OnIabServiceStopped = delegate { };
+
+		/// <summary>
+		/// A reset puts back the empty handlers (the subscribers' objects are gone).
+		/// </summary>
+		static StoreEvents()
+		{
+			FieldInfo[] fields = typeof(StoreEvents).GetFields();
+			object[] empty = Array.ConvertAll(fields, f => f.GetValue(null));
+			StandIn.OnReset += () =>
+			{
+				for (int i = 0; i < fields.Length; i++) fields[i].SetValue(null, empty[i]);
+			};
+		}
 	}
 
 	public static class StoreInventory

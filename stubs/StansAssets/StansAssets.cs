@@ -81,6 +81,8 @@ public static class AndroidSocialGate
 {
 	public static event Action<bool, string> OnShareIntentCallback;
 
+	static AndroidSocialGate() { StandIn.OnReset += () => OnShareIntentCallback = null; }
+
 	static readonly string[] shareApps = { "com.twitter.android", "com.instagram.android", "com.facebook.katana" };
 
 	/// <summary>
@@ -97,6 +99,8 @@ public static class AndroidSocialGate
 public class AndroidInstagramManager : SA.Common.Pattern.Singleton<AndroidInstagramManager>
 {
 	public static event Action<InstagramPostResult> OnPostingCompleteAction;
+
+	static AndroidInstagramManager() { StandIn.OnReset += () => OnPostingCompleteAction = null; }
 
 	public void Share(Texture2D texture, string message)
 	{
