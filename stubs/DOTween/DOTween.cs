@@ -165,7 +165,7 @@ namespace DG.Tweening
 
 	public static class TweenSettingsExtensions
 	{
-		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease == Ease.Unset ? Ease.OutQuad : ease; return t; }
+		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
 		public static T SetEase<T>(this T t, AnimationCurve animCurve) where T : Tween { t.curve = animCurve; return t; }
 		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
 	}
