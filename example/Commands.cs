@@ -19,7 +19,7 @@ public class Commands
 
 	const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
-	static readonly JsonSerializerSettings Json = new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore, Converters = { new NameConverter() }, Error = (s, e) => e.ErrorContext.Handled = true };
+	static readonly JsonSerializerSettings Json = new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore, Converters = { new NameConverter(), new Newtonsoft.Json.Converters.StringEnumConverter() }, Error = (s, e) => e.ErrorContext.Handled = true };
 
 	public void RunAll(TextReader reader)
 	{
@@ -46,45 +46,64 @@ public class Commands
 		}
 	}
 
+	/// <summary>
+	/// UI input arrives at the start of a frame (one frame runs first, so two taps never share a
+	/// frame); keys and touches are down during the next frame; outside calls run no frame.
+	/// </summary>
 	void Do(List<string> a)
 	{
 		switch (a[0])
 		{
 			case "click":
-				Need<Button>(Active(Arg(a, 1))).onClick.Invoke();
+				Button button = Need<Button>(Active(Arg(a, 1)));
+				StandIn.Step(1);
+				button.onClick.Invoke();
 				break;
 			case "type":
 				InputField field = Need<InputField>(Active(Arg(a, 1)));
+				StandIn.Step(1);
 				field.text = string.Join(" ", a.Skip(2));
 				field.onEndEdit.Invoke(field.text);
 				break;
 			case "slide":
-				Need<Slider>(Active(Arg(a, 1))).value = F(Arg(a, 2));
+				Slider slider = Need<Slider>(Active(Arg(a, 1)));
+				StandIn.Step(1);
+				slider.value = F(Arg(a, 2));
 				break;
 			case "key":
 				StandIn.PressKey(Key(Arg(a, 1)));
+				StandIn.Step(1);
 				break;
 			case "hold":
 				StandIn.HoldKey(Key(Arg(a, 1)), F(Arg(a, 2)));
-				return;
+				break;
 			case "touch":
 				StandIn.Touch(new Vector2(F(Arg(a, 1)), F(Arg(a, 2))));
+				StandIn.Step(1);
 				break;
 			case "pointer":
-				Pointer(Arg(a, 1), Active(Arg(a, 2)));
+				GameObject target = Active(Arg(a, 2));
+				StandIn.Step(1);
+				Pointer(Arg(a, 1), target);
 				break;
 			case "move":
-				Find(Arg(a, 1)).transform.position = new Vector3(F(Arg(a, 2)), F(Arg(a, 3)), F(Arg(a, 4)));
-				return;
+				Transform moved = Find(Arg(a, 1)).transform;
+				moved.position = new Vector3(F(Arg(a, 2)), F(Arg(a, 3)), F(Arg(a, 4)));
+				if (a.Count > 5) moved.eulerAngles = new Vector3(0f, F(a[5]), 0f);
+				break;
 			case "wait":
 				StandIn.Run(F(Arg(a, 1)));
-				return;
+				break;
 			case "show":
 				Console.Write(Show(a.Count > 1 ? Find(a[1]) : null));
-				return;
+				break;
 			case "get":
-				Console.WriteLine(Format(Member(Arg(a, 1), Arg(a, 2).Split('.'))));
-				return;
+				Type found;
+				Console.WriteLine(Format(Member(Arg(a, 1), Arg(a, 2).Split('.'), out found)));
+				break;
+			case "set":
+				Write(Arg(a, 1), Arg(a, 2).Split('.'), Arg(a, 3));
+				break;
 			case "call":
 				object result = Call(Arg(a, 1), Arg(a, 2), a.Skip(3).ToList());
 				if (result != null) Console.WriteLine("-> " + Format(result));
@@ -100,11 +119,10 @@ public class Commands
 				break;
 			case "quit":
 				Quit = true;
-				return;
+				break;
 			default:
 				throw new Exception("unknown command " + a[0]);
 		}
-		StandIn.Step(1);
 	}
 
 	void Net(List<string> a)
@@ -208,21 +226,30 @@ public class Commands
 	}
 
 	/// <summary>
-	/// The component named (or "GameObject"), or with path "static" the type named.
+	/// The component named (or "GameObject") on the object at path.
 	/// </summary>
 	static object Target(string path, string name, out Type type)
 	{
-		if (path == "static")
-		{
-			type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(SafeTypes).FirstOrDefault(t => t.Name == name || t.FullName == name);
-			if (type == null) throw new Exception("no type " + name);
-			return null;
-		}
 		GameObject go = Find(path);
 		object target = name == "GameObject" ? go : (object)go.GetComponents<Component>().FirstOrDefault(c => IsNamed(c.GetType(), name));
 		if (target == null) throw new Exception(path + " has no " + name);
 		type = target.GetType();
 		return target;
+	}
+
+	/// <summary>
+	/// The type named by the longest leading part of names (simple or full name).
+	/// </summary>
+	static Type StaticType(string[] names, out int used)
+	{
+		Type[] types = AppDomain.CurrentDomain.GetAssemblies().SelectMany(SafeTypes).ToArray();
+		for (used = names.Length; used > 0; used--)
+		{
+			string name = string.Join(".", names, 0, used);
+			Type found = types.FirstOrDefault(t => t.FullName == name || t.Name == name);
+			if (found != null) return found;
+		}
+		throw new Exception("no type " + names[0]);
 	}
 
 	static IEnumerable<Type> SafeTypes(Assembly assembly)
@@ -246,17 +273,43 @@ public class Commands
 		return false;
 	}
 
-	static object Member(string path, string[] names)
+	/// <summary>
+	/// Follows "Component.member.member..." from the object at path, or "Type.member..." with path
+	/// "static"; type is the type the next member is looked up on.
+	/// </summary>
+	static object Member(string path, string[] names, out Type type)
 	{
-		Type type;
-		object value = Target(path, names[0], out type);
-		for (int i = 1; i < names.Length; i++)
+		int first = 1;
+		object value = null;
+		if (path == "static") type = StaticType(names, out first);
+		else value = Target(path, names[0], out type);
+		for (int i = first; i < names.Length; i++)
 		{
+			if (type == null) throw new Exception(names[i - 1] + " is null");
 			value = Read(value, type, names[i]);
 			type = value == null ? null : value.GetType();
-			if (type == null && i < names.Length - 1) throw new Exception(names[i] + " is null");
 		}
 		return value;
+	}
+
+	/// <summary>
+	/// Sets the last member of the chain (a field or property, any access) to the converted value.
+	/// </summary>
+	static void Write(string path, string[] names, string text)
+	{
+		Type type;
+		object target = Member(path, names.Take(names.Length - 1).ToArray(), out type);
+		string name = names[names.Length - 1];
+		for (Type t = type; t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, All | BindingFlags.DeclaredOnly);
+			PropertyInfo p = f == null ? t.GetProperty(name, All | BindingFlags.DeclaredOnly) : null;
+			if (f != null) f.SetValue(target, Convert(text, f.FieldType));
+			else if (p != null) p.SetValue(target, Convert(text, p.PropertyType));
+			else continue;
+			return;
+		}
+		throw new Exception(name + " not found");
 	}
 
 	static object Read(object target, Type type, string name)
@@ -281,10 +334,9 @@ public class Commands
 	{
 		string[] names = spec.Split('.');
 		string method = names[names.Length - 1];
-		object target = names.Length > 1 ? Member(path, names.Take(names.Length - 1).ToArray()) : null;
-		Type type = target != null ? target.GetType() : null;
-		if (path == "static" && names.Length == 2) Target(path, names[0], out type);
-		if (type == null) throw new Exception("nothing to call " + spec + " on");
+		Type type;
+		object target = Member(path, names.Take(names.Length - 1).ToArray(), out type);
+		if (type == null) throw new Exception("nothing to call " + method + " on");
 		foreach (MethodInfo m in type.GetMethods(All).Where(m => m.Name == method && !m.ContainsGenericParameters))
 		{
 			ParameterInfo[] ps = m.GetParameters();
@@ -304,6 +356,7 @@ public class Commands
 
 	public static object Convert(string s, Type t)
 	{
+		if (s == "null" && !t.IsValueType) return null;
 		if (t == typeof(string) || t == typeof(object)) return s;
 		if (t.IsEnum) return Enum.Parse(t, s, true);
 		if (t == typeof(Vector3) || t == typeof(Quaternion) || t == typeof(Vector2))
@@ -351,13 +404,14 @@ public class Commands
 	public static string Show(GameObject go)
 	{
 		StringBuilder sb = new StringBuilder();
+		if (go != null && !go.activeInHierarchy) sb.Append(go.name).Append(" (inactive)\n");
 		foreach (GameObject root in go != null ? new List<GameObject> { go } : StandIn.GetRootObjects()) Show(root.transform, 0, sb);
 		return sb.ToString();
 	}
 
 	static void Show(Transform t, int depth, StringBuilder sb)
 	{
-		if (!t.gameObject.activeSelf) return;
+		if (!t.gameObject.activeInHierarchy) return;
 		sb.Append(' ', depth * 2).Append(t.name);
 		Text text = t.GetComponent<Text>();
 		if (text != null) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');

@@ -91,7 +91,7 @@ public static partial class Scenes
 		{
 			Traffic("TrafficCar1", 0f, 25f, 180f);
 			Traffic("TrafficCar2", 4f, 40f, 0f);
-			Traffic("TrafficCar3", -4f, -30f, 0f);
+			Traffic("TrafficCar3", -4f, -30f, 180f);
 			GameObject spawnerGo = Root("SpawnOnTime");
 			SpawnOnTime spawner = spawnerGo.Add<SpawnOnTime>();
 			spawner.Prefabs = new Transform[] { Prefabs.Pedestrian.transform };
@@ -206,7 +206,7 @@ public static partial class Scenes
 		Label(policeGo, "TextQuestion", "Leave the game?");
 		Btn(policeGo, "OnMainMenu", police.OnMainMenu);
 		Btn(policeGo, "OnContinue", police.OnContinue);
-		Btn(go, "ShowPolicePopup", () => mainPopup.SetActive(true));
+		Btn(go, "ShowPolicePopup", () => mainPopup.SetActive(true)).onClick.AddListener(police.ShowView);
 
 		if (online) Chat(go);
 		go.SetActive(true);
