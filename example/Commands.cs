@@ -55,20 +55,18 @@ public class Commands
 		switch (a[0])
 		{
 			case "click":
-				Button button = Need<Button>(Active(Arg(a, 1)));
 				StandIn.Step(1);
-				button.onClick.Invoke();
+				Need<Button>(Active(Arg(a, 1))).onClick.Invoke();
 				break;
 			case "type":
-				InputField field = Need<InputField>(Active(Arg(a, 1)));
 				StandIn.Step(1);
+				InputField field = Need<InputField>(Active(Arg(a, 1)));
 				field.text = string.Join(" ", a.Skip(2));
 				field.onEndEdit.Invoke(field.text);
 				break;
 			case "slide":
-				Slider slider = Need<Slider>(Active(Arg(a, 1)));
 				StandIn.Step(1);
-				slider.value = F(Arg(a, 2));
+				Need<Slider>(Active(Arg(a, 1))).value = F(Arg(a, 2));
 				break;
 			case "key":
 				StandIn.PressKey(Key(Arg(a, 1)));
@@ -82,9 +80,8 @@ public class Commands
 				StandIn.Step(1);
 				break;
 			case "pointer":
-				GameObject target = Active(Arg(a, 2));
 				StandIn.Step(1);
-				Pointer(Arg(a, 1), target);
+				Pointer(Arg(a, 1), Active(Arg(a, 2)));
 				break;
 			case "move":
 				Transform moved = Find(Arg(a, 1)).transform;
