@@ -251,7 +251,6 @@ public static class Prefabs
 	static GameObject Player()
 	{
 		GameObject p = Root(PlayerName);
-		p.tag = "Player";
 		p.layer = Game.PlayerLayer;
 		PhotonView view = p.Add<PhotonView>();
 		Rigidbody body = p.Add<Rigidbody>();

@@ -32,7 +32,8 @@ public class PhotonView : Photon.MonoBehaviour
 	public bool isMine { get { return ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID; } }
 
 	/// <summary>
-	/// All (and its variants) run here at once; Others and a remote master go to the server.
+	/// All (and its variants) run here at once and go to the server for the others; Others and a
+	/// remote master go to the server only.
 	/// </summary>
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
@@ -47,6 +48,7 @@ public class PhotonView : Photon.MonoBehaviour
 		else
 		{
 			Execute(methodName, parameters, false);
+			if (target != PhotonTargets.MasterClient) Send(methodName, parameters, "All");
 		}
 	}
 

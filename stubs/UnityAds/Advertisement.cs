@@ -22,7 +22,10 @@ namespace UnityEngine.Advertisements
 		/// The result each shown ad reports a frame later (a test may choose Skipped or Failed).
 		/// </summary>
 		public static ShowResult showResult = ShowResult.Finished;
-		static bool initialized;
+		/// <summary>
+		/// Ads are ready once initialized (a test may clear it to make them not ready).
+		/// </summary>
+		public static bool initialized;
 
 		static Advertisement()
 		{

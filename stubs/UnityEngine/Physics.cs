@@ -187,11 +187,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The fixed step: overlapping bounds of colliders on different roots send the trigger and collision messages.
+		/// The fixed step: overlapping bounds of colliders on different roots send the trigger and collision messages
+		/// (wheel colliders send none, as Unity's).
 		/// </summary>
 		internal static void Step()
 		{
-			List<Collider> live = StandIn.colliders.FindAll(c => c.counted);
+			List<Collider> live = StandIn.colliders.FindAll(c => c.counted && !(c is WheelCollider));
 			int n = live.Count;
 			Vector3[] lo = new Vector3[n], hi = new Vector3[n];
 			Transform[] root = new Transform[n];

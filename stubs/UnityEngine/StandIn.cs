@@ -116,11 +116,12 @@ namespace UnityEngine
 		static List<GameObject> SceneRoots() { return objects.FindAll(g => !g.isDestroyed && g.transform.parentTransform is null && !g.isPrefab); }
 
 		/// <summary>
-		/// Destroys everything and clears scenes, prefabs, input, time, layer names and the
+		/// Destroys everything (scene objects get OnDisable and OnDestroy) and clears scenes, prefabs, input, time, layer names and the
 		/// stand-ins that keep state (for tests).
 		/// </summary>
 		public static void Reset()
 		{
+			foreach (GameObject root in SceneRoots()) DestroyNow(root);
 			foreach (GameObject g in objects)
 			{
 				g.isDestroyed = true;
