@@ -109,7 +109,6 @@ public class PhotonStream
 	}
 
 	public bool isWriting { get; private set; }
-	public bool isReading { get { return !isWriting; } }
 
 	public void SendNext(object obj) { values.Add(obj); }
 

@@ -64,7 +64,7 @@ public class RCC_Camera : MonoBehaviour
 	{
 		if (playerCar == null) return;
 		transform.position = playerCar.position - playerCar.forward * distance + Vector3.up * height;
-		transform.LookAt(playerCar);
+		transform.LookAt(playerCar.position);
 	}
 }
 

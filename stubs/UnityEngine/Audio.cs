@@ -12,10 +12,8 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool playOnAwake = true;
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
-		public float spatialBlend;
 
 		public bool isPlaying { get; private set; }
 

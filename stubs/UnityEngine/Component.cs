@@ -60,7 +60,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return isEnabled && attachedObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -76,7 +75,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { StandIn.StopRoutines(this, null, routine); }
 		public void StopAllCoroutines() { StandIn.StopRoutines(this, null, null); }
 		public void Invoke(string methodName, float time) { StandIn.invokes.Add((this, methodName, Time.now + time)); }
-		public void CancelInvoke() { StandIn.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
 
 		bool Inactive()
 		{

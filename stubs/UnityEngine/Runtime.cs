@@ -8,8 +8,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		Android,
-		IPhonePlayer
+		Android
 	}
 
 	public static class Time
@@ -57,7 +56,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine(message); }
 	}
 
@@ -113,8 +111,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Prefs)); }
 		public static int GetInt(string key, int defaultValue = 0) { return (int)Get<long>(key, defaultValue); }
 		public static void SetInt(string key, int value) { Set(key, (long)value); }

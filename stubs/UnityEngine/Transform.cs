@@ -115,8 +115,6 @@ namespace UnityEngine
 			if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir);
 		}
 
-		public void LookAt(Transform target) { LookAt(target.position); }
-
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
 		public void Translate(Vector3 translation) { position = position + TransformDirection(translation); }
