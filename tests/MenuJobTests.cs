@@ -89,6 +89,7 @@ public class MenuJobTests : GameTest
 	public void AFinishedVideoStartsPlayWithTheVideoCar()
 	{
 		ToCarSelection();
+		Assert.Contains("AdMob interstitial show", Printed);
 		Run("click OnRigthArrow", "click OnRigthArrow", "click OnRigthArrow", "click OnWatchAdAndPlay", "wait 1");
 		Assert.Contains("Loaded scene 2 GamePlay", Printed);
 		Assert.NotNull(Find("Car4"));

@@ -1,0 +1,97 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Offline play's rules: waypoint paths, the nearest car, the HUD.
+/// </summary>
+public class PlayRuleTests : GameTest
+{
+	[Fact]
+	public void APingPongPathIsWalkedBackwardsAtItsEndAndALoopIsNot()
+	{
+		PlayOffline();
+		WaypointPath loop = WaypointManager.Instance.GetPath(0), pingPong = WaypointManager.Instance.GetPath(1);
+		Vector3 loopStart = loop.waypoints[0];
+		for (int i = 0; i < 600 && pingPong.waypoints[0].x == 12f; i++) StandIn.Step();
+		Assert.Equal(new Vector3(20f, 0f, 10f), pingPong.waypoints[0]);
+		Assert.Equal(loopStart, loop.waypoints[0]);
+	}
+
+	[Theory]
+	[InlineData(9f, 7.5f, "TrafficCar2")]
+	[InlineData(10.5f, 11f, null)]
+	public void TheClosestCarUnderTheDistanceIsTheOneToTake(float z1, float z2, string nearest)
+	{
+		PlayOffline();
+		Run("key L", "move Player 0 0 4 0", "move TrafficCar1 0 0 " + z1 + " 0", "move TrafficCar2 0 0 " + z2 + " 0", "wait 0.1");
+		Assert.Equal(nearest, Get<CarSelector>("Player").nearestCar?.name);
+	}
+
+	static string Wheel(string path)
+	{
+		foreach (Transform child in Find(path).transform) if (child.name.StartsWith("Wheel - ")) return child.name;
+		return null;
+	}
+
+	[Fact]
+	public void TrafficCarsWearAListedColourAndOneWheelModel()
+	{
+		PlayOffline();
+		foreach (string car in new[] { "TrafficCar1", "TrafficCar2", "TrafficCar3" })
+		{
+			Assert.Contains(Get<MeshRenderer>(car + "/Body").sharedMaterial.color, GameManager.Instance.trafficCarColors);
+			string wheel = Wheel(car + "/WheelFL");
+			Assert.StartsWith("Wheel - ", wheel);
+			Assert.Equal(wheel, Wheel(car + "/WheelRR"));
+		}
+	}
+
+	[Fact]
+	public void TheLookBackCameraShowsOnlyWhileThePointerIsOnItsButton()
+	{
+		PlayOffline();
+		Run("pointer enter LookBackCamera", "wait 0.1");
+		Assert.True(Shown("LookBackCamera/GoCamera"));
+		Run("pointer exit LookBackCamera", "wait 0.1");
+		Assert.False(Shown("LookBackCamera/GoCamera"));
+	}
+
+	[Fact]
+	public void GameplaySharesPayOncePerNetwork()
+	{
+		PlayOffline();
+		Run("click OnScreenCapture", "wait 0.1", "click GamePlayView/ShareOnTwitter", "wait 0.1", "click MessageView/OnOK", "click GamePlayView/ShareOnTwitter", "wait 0.1", "click MessageView/OnOK");
+		Assert.Equal(500, Cash);
+		Run("click GamePlayView/ShareOnInstagram", "wait 0.1", "click MessageView/OnOK", "click GamePlayView/ShareOnInstagram", "wait 0.1");
+		Assert.Equal("1000", Text("GamePlayView/TextCash"));
+	}
+
+	[Fact]
+	public void TheCashAnimationCountsUpWithAFloatingGainThenHidesItsEffect()
+	{
+		PlayOffline();
+		Run("call GamePlayView GamePlayView.ShowCashAnimation 1000 1500", "wait 0.5");
+		Assert.Equal("+500", Text("PrefabCashMove(Clone)"));
+		Assert.True(Shown("GamePlayView/CashFX"));
+		Run("wait 4");
+		Assert.Equal("1500", Text("GamePlayView/TextCash"));
+		Assert.False(Shown("GamePlayView/CashFX"));
+	}
+
+	[Fact]
+	public void StarsStopFillingAtFive()
+	{
+		PlayOffline();
+		Run("set GameManager GameManager.wantedStars 5", "call GameManager GameManager.OnPlayerHitPeople", "wait 0.6");
+		Assert.Equal(1f, Get<UnityEngine.UI.Image>("GamePlayView/ImageStar").fillAmount);
+	}
+
+	[Fact]
+	public void ContinueClosesThePolicePopup()
+	{
+		PlayOffline();
+		Run("click ShowPolicePopup", "click OnContinue");
+		Assert.False(Shown("MainPopup"));
+		Assert.True(PhotonNetwork.inRoom);
+	}
+}
