@@ -96,11 +96,13 @@ public class MenuJobTests : GameTest
 	}
 
 	[Fact]
-	public void TuningWritingAndPosterCarryToTheGameCar()
+	public void TuningCarriesToTheGameCar()
 	{
 		ToCarSelection();
-		Run("click OnTuning", "wait 0.1", "type InputFieldText SPEED", "click OnPoster", "click OnBackSide", "click Poster3", "click PosterView/OnBack", "click CarSelectionView/OnPlay", "wait 1");
+		Run("click OnTuning", "wait 0.1", "type InputFieldText SPEED", "click OnPaint", "touch 1500 800", "click OnPoster", "click OnBackSide", "click Poster3", "click PosterView/OnBack");
+		Run("click CarSelectionView/OnPlay", "wait 1");
 		Assert.Equal("SPEED", Get<GameCar>("Car1").textWriting.text);
+		Assert.Equal(Art.Palette.GetPixel(265, 461), Get<UnityEngine.MeshRenderer>("Car1/Body").material.color);
 		Assert.Equal("Poster 3", Get<UnityEngine.UI.Image>("Car1/ImageBack").sprite.name);
 	}
 

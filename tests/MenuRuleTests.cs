@@ -213,6 +213,14 @@ public class MenuRuleTests : GameTest
 	}
 
 	[Fact]
+	public void APaidPackAddsItsCash()
+	{
+		Run("click HomeView/OnShop", "wait 0.5", "call static StoreInventory.PayNextPurchase", "click ShopView/OnBuyCash200000", "wait 0.1");
+		Assert.Equal("200000", Text("TopBarView/TextCash"));
+		Assert.False(Shown("ProcessView"));
+	}
+
+	[Fact]
 	public void RestoreShowsItsPopupAndBackClosesTheShop()
 	{
 		Run("click HomeView/OnShop", "wait 0.5", "click ShopView/OnRestore", "wait 0.1");

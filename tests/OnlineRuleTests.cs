@@ -152,6 +152,14 @@ public class OnlineRuleTests : GameTest
 		Assert.Contains("RPC ClothConfig_RPC({\"IsPolicePlayer\":false,", Run("net rpc Player[0] RequestForClothConfig_RPC 2"));
 	}
 
+	[Fact]
+	public void APassengerMovesWithTheCar()
+	{
+		CreateRoom("Drift", "D1");
+		Run("net join Bob", "move Car1 30 0 0", "net spawn Bob Cars/Car3 0 0 0", "key L", "move Player[0] 0 0 -4 0", "wait 0.1", "key H", "move Car3 10 0 20", "wait 0.1");
+		Assert.Equal(Find("Car3/PassengerSeat").transform.position, Find("Player[0]").transform.position);
+	}
+
 	[Theory]
 	[InlineData("hasInterior false")]
 	[InlineData("otherSitsConfig.0.isUsed true")]

@@ -17,6 +17,33 @@ public class PlayRuleTests : GameTest
 		Assert.Equal(loopStart, loop.waypoints[0]);
 	}
 
+	[Fact]
+	public void LeavingTheCarStopsItAndPutsThePlayerAtItsLeft()
+	{
+		PlayOffline();
+		Run("key L", "hold UpArrow 1");
+		Assert.Equal(Vector3.zero, Find("Car1").transform.position);
+		Assert.Equal(new Vector3(-2f, 2f, 0f), Find("Player").transform.position);
+	}
+
+	[Fact]
+	public void MapMarkersFollowThePlayerAndTheCar()
+	{
+		PlayOffline();
+		Run("key L", "move Player 5 0 5", "move Car1 -5 0 9", "wait 0.1");
+		Assert.Equal(new Vector3(5f, 0f, 5f), Find("PlayerMapItem").transform.position);
+		Assert.Equal(new Vector3(-5f, 0f, 9f), Find("CarMapItem").transform.position);
+	}
+
+	[Fact]
+	public void APolicePlayerDrivesTheCarOfTheirRank()
+	{
+		DataManager.Instance.PoliceLevel = 2;
+		ToCarSelection();
+		Run("click OnTogglePlayer1", "click CarSelectionView/OnPlay", "wait 1");
+		Assert.Equal(Find("Police3"), PersonController.Instance.currentCar);
+	}
+
 	[Theory]
 	[InlineData(9f, 7.5f, "TrafficCar2")]
 	[InlineData(10.5f, 11f, null)]
