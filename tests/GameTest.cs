@@ -42,8 +42,8 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// Runs commands as a user types them (a command that cannot run fails the test); returns
-	/// what they printed.
+	/// Runs commands as a user types them (a command that cannot run, or a script's exception, fails
+	/// the test); returns what they printed.
 	/// </summary>
 	protected string Run(params string[] lines)
 	{
@@ -51,6 +51,7 @@ public abstract class GameTest : IDisposable
 		foreach (string line in lines) commands.Run(line);
 		string printed = output.ToString().Substring(start);
 		Assert.DoesNotContain("\nerror: ", printed);
+		Assert.DoesNotContain("Exception: ", printed);
 		return printed;
 	}
 
@@ -88,7 +89,8 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// As guest "Ali" online to the room options, then a new room of that kind and name.
+	/// As guest "Ali" online to car selection (where the commands given run), then a new room of that
+	/// kind ("Chase" or "Drift") and name.
 	/// </summary>
 	protected void CreateRoom(string kind, string name, params string[] before)
 	{

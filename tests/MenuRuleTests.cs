@@ -238,4 +238,13 @@ public class MenuRuleTests : GameTest
 		Run("click OnSignIN");
 		Assert.False(Shown("AuthView"));
 	}
+
+	[Fact]
+	public void AGuestIsNotAskedToSignInAgain()
+	{
+		ToOnlineCarSelection();
+		Run("click CarSelectionView/OnBack", "wait 1", "click HomeView/OnPlay", "click OnOnlineMode", "wait 0.1");
+		Assert.False(Shown("AuthView"));
+		Assert.True(Shown("EnterNameView"));
+	}
 }

@@ -41,6 +41,8 @@ public class OnlineRuleTests : GameTest
 		Assert.Equal(1, Find("RoomListAndJoiningview/Content").transform.childCount);
 		Run("click RoomItemView/OnJoinRoom", "wait 0.1");
 		Assert.Equal("Game full", Text("MessageView/TextMessage"));
+		Run("click MessageView/OnOK", "click RoomListAndJoiningview/OnBack");
+		Assert.True(Shown("ConnectOptionView"));
 	}
 
 	[Fact]
@@ -138,9 +140,18 @@ public class OnlineRuleTests : GameTest
 	public void ARemoteCarFollowsTheOwnersMotionAndEngineSound()
 	{
 		CreateRoom("Drift", "D1");
-		Run("net join Bob", "wait 0.1", "net spawn Bob Cars/Car3 0 0 0", "set \"Car1/Engine Sound On AudioSource\" AudioSource.pitch 1.8", "hold UpArrow 1", "net relay Car1 Car3", "wait 0.5");
+		Run("net join Bob", "wait 0.1", "net spawn Bob Cars/Car3 0 0 0", "set \"Car1/Engine Sound On AudioSource\" AudioSource.pitch 1.8", "set Car1/WheelColliderFL/Particles1 ParticleSystem.emission.enabled true", "hold UpArrow 1", "net relay Car1 Car3", "wait 0.5");
 		Assert.True(Find("Car3").transform.position.z > 4f);
 		Assert.Equal(1.8f, Get<AudioSource>("Car3/Engine Sound On AudioSource").pitch);
+		Assert.True(Get<ParticleSystem>("Car3/WheelFL/Grass Particles").emission.enabled);
+		Assert.False(Get<ParticleSystem>("Car3/WheelFL/Sand Particles").emission.enabled);
+	}
+
+	[Fact]
+	public void OurCarAnswersAnotherPlayersRequestWithItsLooks()
+	{
+		CreateRoom("Drift", "D1", "click OnTuning", "type InputFieldText ALI", "click WritingView/OnBack");
+		Assert.Contains("\"text\":\"ALI\"", Run("net join Bob", "net rpc Car1 RequestForCarSettings"));
 	}
 
 	[Fact]
