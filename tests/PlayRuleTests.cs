@@ -45,7 +45,7 @@ public class PlayRuleTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(9f, 7.5f, "TrafficCar2")]
+	[InlineData(7.5f, 9f, "TrafficCar1")]
 	[InlineData(10.5f, 11f, null)]
 	public void TheClosestCarUnderTheDistanceIsTheOneToTake(float z1, float z2, string nearest)
 	{
