@@ -114,6 +114,10 @@ public class Commands
 			case "net":
 				Net(a);
 				break;
+			case "store":
+				if (Arg(a, 1) != "error") throw new Exception("unknown store command " + a[1]);
+				Soomla.Store.StoreEvents.OnUnexpectedStoreError(int.Parse(Arg(a, 2)));
+				break;
 			case "quit":
 				Quit = true;
 				break;
@@ -235,11 +239,13 @@ public class Commands
 	}
 
 	/// <summary>
-	/// The type named by the longest leading part of names (simple or full name).
+	/// The type named by the longest leading part of names (simple or full name), the game's and the
+	/// engine's first.
 	/// </summary>
 	static Type StaticType(string[] names, out int used)
 	{
-		Type[] types = AppDomain.CurrentDomain.GetAssemblies().SelectMany(SafeTypes).ToArray();
+		Assembly[] own = { typeof(DataManager).Assembly, typeof(GameObject).Assembly };
+		Type[] types = AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => own.Contains(a) ? 0 : 1).SelectMany(SafeTypes).ToArray();
 		for (used = names.Length; used > 0; used--)
 		{
 			string name = string.Join(".", names, 0, used);
@@ -280,13 +286,24 @@ public class Commands
 		object value = null;
 		if (path == "static") type = StaticType(names, out first);
 		else value = Target(path, names[0], out type);
+		Refuse(type);
 		for (int i = first; i < names.Length; i++)
 		{
 			if (type == null) throw new Exception(names[i - 1] + " is null");
 			value = Read(value, type, names[i]);
 			type = value == null ? null : value.GetType();
+			Refuse(type);
 		}
 		return value;
+	}
+
+	/// <summary>
+	/// The store answers only the game's own calls: its types and the shop's link to it are not
+	/// reachable from a command.
+	/// </summary>
+	static void Refuse(Type type)
+	{
+		if (type != null && (type.Namespace == "Soomla.Store" || typeof(IAPManager).IsAssignableFrom(type))) throw new Exception("the store is not reachable from a command");
 	}
 
 	/// <summary>
@@ -325,17 +342,26 @@ public class Commands
 
 	/// <summary>
 	/// Calls a method (or invokes a delegate member) with the arguments converted to its parameter
-	/// types.
+	/// types; "Method<Type>" gives a generic method its type argument.
 	/// </summary>
 	static object Call(string path, string spec, List<string> args)
 	{
+		Type typeArgument = null;
+		int open = spec.IndexOf('<');
+		if (open > 0)
+		{
+			int used;
+			typeArgument = StaticType(spec.Substring(open + 1, spec.Length - open - 2).Split('.'), out used);
+			spec = spec.Substring(0, open);
+		}
 		string[] names = spec.Split('.');
 		string method = names[names.Length - 1];
 		Type type;
 		object target = Member(path, names.Take(names.Length - 1).ToArray(), out type);
 		if (type == null) throw new Exception("nothing to call " + method + " on");
-		foreach (MethodInfo m in type.GetMethods(All).Where(m => m.Name == method && !m.ContainsGenericParameters))
+		foreach (MethodInfo generic in type.GetMethods(All).Where(m => m.Name == method && m.IsGenericMethodDefinition == (typeArgument != null)))
 		{
+			MethodInfo m = typeArgument != null ? generic.MakeGenericMethod(typeArgument) : generic;
 			ParameterInfo[] ps = m.GetParameters();
 			if (args.Count <= ps.Length && args.Count >= ps.Count(p => !p.IsOptional)) return m.Invoke(m.IsStatic ? null : target, Args(ps, args));
 		}

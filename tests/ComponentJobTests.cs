@@ -101,15 +101,14 @@ public class ComponentJobTests : GameTest
 	[Fact]
 	public void IsSameOrSubclassOfMatchesBaseTypesOnly()
 	{
-		Component view = Get<CarSelectionView>("CarSelectionView");
-		Assert.True(view.IsSameOrSubclassOf<MonoBehaviour>());
-		Assert.False(view.IsSameOrSubclassOf<Text>());
+		Assert.Contains("-> true", Run("call static DOTweenAnimationExtensions.IsSameOrSubclassOf<Component> Target"));
+		Assert.Contains("-> false", Run("call static DOTweenAnimationExtensions.IsSameOrSubclassOf<RectTransform> Target"));
 	}
 
 	[Fact]
 	public void TheStoreExampleOpensItsWindowAndLogsStoreErrors()
 	{
 		Assert.Contains("Soomla example window opened", Printed);
-		Assert.Contains("ERROR ExampleEventHandler error with code: 7", Run("call static Soomla.Store.StoreEvents.OnUnexpectedStoreError 7"));
+		Assert.Contains("ERROR ExampleEventHandler error with code: 7", Run("store error 7"));
 	}
 }

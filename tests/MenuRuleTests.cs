@@ -1,3 +1,4 @@
+using Soomla.Store;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -215,7 +216,9 @@ public class MenuRuleTests : GameTest
 	[Fact]
 	public void APaidPackAddsItsCash()
 	{
-		Run("click HomeView/OnShop", "wait 0.5", "call static StoreInventory.PayNextPurchase", "click ShopView/OnBuyCash200000", "wait 0.1");
+		Run("click HomeView/OnShop", "wait 0.5");
+		StoreInventory.PayNextPurchase();
+		Run("click ShopView/OnBuyCash200000", "wait 0.1");
 		Assert.Equal("200000", Text("TopBarView/TextCash"));
 		Assert.False(Shown("ProcessView"));
 	}
