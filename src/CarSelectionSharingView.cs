@@ -39,7 +39,7 @@ public class CarSelectionSharingView : MonoBehaviour
 			Debug.Log("Posting Successful");
 			CommonUIManager.Instance.messageView.ShowMessage("Post Successful");
 
-			// The key stops repeat payouts even if the handler runs several times for one post.
+			// The key stops repeat payouts.
 			if (!ObscuredPrefs.HasKey("IsRewardedInstagramCarSelection"))
 			{
 				ObscuredPrefs.SetBool("IsRewardedInstagramCarSelection", true);

@@ -65,6 +65,11 @@ public class CarSelectionView : MonoBehaviour
 		LoadRewardedVideoAd();
 	}
 
+	void OnDestroy()
+	{
+		rewardBasedVideo.OnAdClosed -= RewardBasedVideo_OnAdClosed;
+	}
+
 	/// <summary>
 	/// Closing the AdMob rewarded video starts play on any close, whether or not the reward was
 	/// earned.
@@ -438,23 +443,8 @@ public class CarSelectionView : MonoBehaviour
 
 	void SetArrowButtons()
 	{
-		// Both arrows wrap around, but the arrow at either end is hidden all the same.
-		if (currentCarIndex == 0)
-		{
-			leftArrowButton.SetActive(false);
-			rigthArrowButton.SetActive(true);
-		}
-		else if (currentCarIndex == carResourcesNames.Count - 1)
-		{
-			leftArrowButton.SetActive(true);
-			rigthArrowButton.SetActive(false);
-		}
-		else
-		{
-			leftArrowButton.SetActive(true);
-			rigthArrowButton.SetActive(true);
-		}
-
+		leftArrowButton.SetActive(true);
+		rigthArrowButton.SetActive(true);
 	}
 
 	void LoadSelectedCar()

@@ -26,7 +26,7 @@ public class RoomItemView : MonoBehaviour {
 
    
 
-    void PhotonNetworkManager_onPhotonReceivedRoomListUpdate()
+    public void PhotonNetworkManager_onPhotonReceivedRoomListUpdate()
     {
         RoomInfo[] allRooms = PhotonNetwork.GetRoomList();
         foreach (RoomInfo room in allRooms)

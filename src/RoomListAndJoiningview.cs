@@ -18,6 +18,8 @@ public class RoomListAndJoiningview : MonoBehaviour
 		PhotonNetworkManager.onPhotonReceivedRoomListUpdate += AddNewRooms;
 		PhotonNetworkManager.onPhotonRoomJoined += PhotonNetworkManager_onPhotonRoomJoined;
 		PhotonNetworkManager.onPhotonRoomJoinFailed += PhotonNetworkManager_onPhotonRoomJoinFailed;
+		// Rows listen only while shown, so on opening each one catches up with the list.
+		foreach (RoomItemView item in roomItems.ToArray()) item.PhotonNetworkManager_onPhotonReceivedRoomListUpdate();
 		AddNewRooms();
 	}
 
@@ -46,6 +48,7 @@ public class RoomListAndJoiningview : MonoBehaviour
 	void PhotonNetworkManager_onPhotonRoomJoined()
 	{
 		CommonUIManager.Instance.loaderView.HideView();
+		CommonUIManager.Instance.topBarView.HideView();
 		gameObject.SetActive(false);
 	}
 

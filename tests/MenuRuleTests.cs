@@ -30,12 +30,10 @@ public class MenuRuleTests : GameTest
 	public void ArrowsWrapAroundBothWays()
 	{
 		ToCarSelection();
-		Run("call CarSelectionView CarSelectionView.OnLeftArrow");
+		Run("click OnLeftArrow");
 		Assert.Equal("Car25", DataManager.Instance.SelectedCar);
-		Assert.False(Shown("RigthArrowButton"));
-		Run("call CarSelectionView CarSelectionView.OnRigthArrow");
+		Run("click OnRigthArrow");
 		Assert.Equal("Car1", DataManager.Instance.SelectedCar);
-		Assert.False(Shown("LeftArrowButton"));
 	}
 
 	[Fact]
@@ -71,8 +69,10 @@ public class MenuRuleTests : GameTest
 	}
 
 	[Fact]
-	public void WithoutUnityAdsAdMobsVideoPlaysAndClosingItStartsPlay()
+	public void WithoutUnityAdsAdMobsVideoPlaysAndClosingItStartsPlayAfterAReturnToTheMenu()
 	{
+		ToCarSelection();
+		Run("click CarSelectionView/OnBack", "wait 0.6");
 		ToCarSelection();
 		Right(3);
 		Assert.Contains("AdMob rewarded video show", Run("set static Advertisement.initialized false", "click OnWatchAdAndPlay"));

@@ -25,6 +25,7 @@ public class OnlineJobTests : GameTest
 		Assert.Equal("DRIFT", Text("RoomItemView/GameModeText"));
 		Assert.Contains("Loaded scene 5 DriftRoom", Run("type RoomListAndJoiningview/InputFieldRoomName R1", "click OnJoinByName", "wait 1"));
 		Assert.False(PhotonNetwork.isMasterClient);
+		Assert.False(Shown("TopBarView"));
 	}
 
 	[Fact]

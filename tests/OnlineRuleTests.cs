@@ -33,7 +33,7 @@ public class OnlineRuleTests : GameTest
 	}
 
 	[Fact]
-	public void RoomRowsFollowTheRoomListAndAFullRoomRefusesTheJoin()
+	public void RoomRowsFollowTheRoomListEvenWhileClosedAndAFullRoomRefusesTheJoin()
 	{
 		ToRoomOptions("net room R1 CHASE 3 4", "net room R2 DRIFT 1 8");
 		Run("click OnJoinRoom", "net room R1 CHASE 4 4", "net unroom R2", "wait 0.1");
@@ -43,6 +43,9 @@ public class OnlineRuleTests : GameTest
 		Assert.Equal("Game full", Text("MessageView/TextMessage"));
 		Run("click MessageView/OnOK", "click RoomListAndJoiningview/OnBack");
 		Assert.True(Shown("ConnectOptionView"));
+		Run("net unroom R1", "net room R3 DRIFT 2", "wait 0.1", "click OnJoinRoom");
+		Assert.Equal(1, Find("RoomListAndJoiningview/Content").transform.childCount);
+		Assert.Equal("R3", Text("RoomItemView/RoomNameText"));
 	}
 
 	[Fact]
