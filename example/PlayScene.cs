@@ -43,6 +43,7 @@ public static partial class Scenes
 		GameObject soundGo = Root("SoundManager");
 		SoundManager sound = soundGo.Add<SoundManager>();
 		sound.audioSource = soundGo.Add<AudioSource>();
+		sound.audioSource.playOnAwake = false;
 		sound.policeInformClip = Art.Clip("Police Radio");
 		soundGo.SetActive(true);
 

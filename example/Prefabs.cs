@@ -313,7 +313,7 @@ public static class Prefabs
 	static GameObject Walker(string name, bool online)
 	{
 		GameObject p = Root(name);
-		p.Add<AudioSource>();
+		p.Add<AudioSource>().playOnAwake = false;
 		CapsuleCollider trigger = p.Add<CapsuleCollider>();
 		trigger.isTrigger = true;
 		trigger.center = new Vector3(0f, 1f, 0f);

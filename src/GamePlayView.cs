@@ -206,9 +206,8 @@ public class GamePlayView : MonoBehaviour
     {
         gamePlayNotificationText.gameObject.SetActive (true);
         gamePlayNotificationText.text = createrName + " created drift area.";
-        // Each notification starts its own 3 second timer, so an earlier timer can hide a newer
-        // message early.
-        StartCoroutine (ShowNotifcationAndDeactive ());
+        StopCoroutine ("ShowNotifcationAndDeactive");
+        StartCoroutine ("ShowNotifcationAndDeactive");
     }
 
     IEnumerator ShowNotifcationAndDeactive ()

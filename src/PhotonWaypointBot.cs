@@ -76,8 +76,7 @@ public class PhotonWaypointBot : MonoBehaviour
 
 	void Update()
 	{
-		// Past the last waypoint, a ping-pong path is reversed and the walk restarts at 0. The
-		// path object is shared, so every bot on it sees the new order.
+		// Past the last waypoint, a ping-pong path is reversed and the walk restarts at 0.
 		if (curWaypoint >= path.waypoints.Count)
 		{
 			if (path.type.Equals(WaypointPathType.PingPong))

@@ -29,21 +29,22 @@ public class WaypointManager : MonoBehaviour
     public List<PeopleWaypoints> points;
     
     /// <summary>
-    /// Linear search by id, returning null when nothing matches.
+    /// Linear search by id, returning null when nothing matches. Each caller gets its own copy, so
+    /// turning one walker back changes no other's path.
     /// </summary>
     public WaypointPath GetPath(int id)
 	{
         foreach (WaypointPath w in waypointPaths)
 		{
 			if(w.id.Equals(id))
-				return w;
+				return new WaypointPath { id = w.id, waypoints = new List<Vector3>(w.waypoints), type = w.type };
 		}
 
 		return null;
 	}
 
 	/// <summary>
-	/// Replaces the list with a reversed copy; the path object itself is kept.
+	/// Replaces the list with a reversed copy in the caller's own path.
 	/// </summary>
 	public void InvertWaypointPath(WaypointPath path)
 	{

@@ -57,6 +57,7 @@ public class ComponentJobTests : GameTest
 		bool was = Get<Light>("Police1/PoliceLights").enabled;
 		Run("wait 0.5");
 		Assert.NotEqual(was, Get<Light>("Police1/PoliceLights").enabled);
+		Assert.True(Get<AudioSource>("Police1/PoliceLights").isPlaying);
 		Run("click OnPoliceSoundToggle");
 		Assert.False(Get<AudioSource>("Police1/PoliceLights").isPlaying);
 		Run("click OnPoliceSoundToggle");

@@ -123,13 +123,14 @@ public class OnlineJobTests : GameTest
 	}
 
 	[Fact]
-	public void CreatingADriftAreaNotifiesEveryPlayerForThreeSeconds()
+	public void CreatingADriftAreaNotifiesEveryPlayerForThreeSecondsFromTheLatest()
 	{
 		CreateRoom("Drift", "D1");
 		Assert.Contains("RPC OnCreateDriftArea(Ali) -> Others", Run("net join Bob", "click ShowDriftAreaPopup", "click CreateDriftAreaPopup/OnCreate"));
-		Run("net rpc PhotonNetworkManager OnCreateDriftArea Bob");
-		Assert.Equal("Bob created drift area.", Text("GamePlayNotificationText"));
-		Run("wait 3.1");
+		Run("net join Cat", "net rpc PhotonNetworkManager OnCreateDriftArea Bob", "wait 2", "net rpc PhotonNetworkManager OnCreateDriftArea Cat", "wait 1.2");
+		Assert.Equal("Cat created drift area.", Text("GamePlayNotificationText"));
+		Assert.True(Shown("GamePlayNotificationText"));
+		Run("wait 1.9");
 		Assert.False(Shown("GamePlayNotificationText"));
 	}
 }

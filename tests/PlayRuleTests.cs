@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,15 +8,32 @@ using Xunit;
 /// </summary>
 public class PlayRuleTests : GameTest
 {
-	[Fact]
-	public void APingPongPathIsWalkedBackwardsAtItsEndAndALoopIsNot()
+	static float DistanceToLegs(Vector3 p, WaypointPath path)
 	{
-		PlayOffline();
-		WaypointPath loop = WaypointManager.Instance.GetPath(0), pingPong = WaypointManager.Instance.GetPath(1);
-		Vector3 loopStart = loop.waypoints[0];
-		for (int i = 0; i < 600 && pingPong.waypoints[0].x == 12f; i++) StandIn.Step();
-		Assert.Equal(new Vector3(20f, 0f, 10f), pingPong.waypoints[0]);
-		Assert.Equal(loopStart, loop.waypoints[0]);
+		List<Vector3> w = path.waypoints;
+		float best = float.MaxValue;
+		int legs = path.type == WaypointPathType.Loop ? w.Count : w.Count - 1;
+		for (int i = 0; i < legs; i++)
+		{
+			Vector3 a = w[i], b = w[(i + 1) % w.Count];
+			float t = Mathf.Clamp01(Vector3.Dot(p - a, b - a) / (b - a).sqrMagnitude);
+			best = System.Math.Min(best, Vector3.Distance(p, a + (b - a) * t));
+		}
+		return best;
+	}
+
+	[Fact]
+	public void WalkersStayOnTheirPathsTurningBackAtAPingPongEndEachOnItsOwn()
+	{
+		ToCarSelection();
+		Run("set static UnityEngine.Random.seed 2", "click CarSelectionView/OnPlay", "wait 1");
+		WaypointBot[] bots = StandIn.GetRootObjects().Select(g => g.GetComponent<WaypointBot>()).Where(b => b != null).ToArray();
+		Assert.True(bots.Count(b => b.pathId == 1) > 1);
+		for (int frame = 0; frame < 30 * 60; frame++)
+		{
+			StandIn.Step();
+			foreach (WaypointBot bot in bots) Assert.True(DistanceToLegs(bot.transform.position, WaypointManager.Instance.waypointPaths[bot.pathId]) < 1.2f);
+		}
 	}
 
 	[Fact]

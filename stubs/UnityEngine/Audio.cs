@@ -12,6 +12,7 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
+		public bool playOnAwake = true;
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
 
@@ -19,6 +20,14 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
+
+		/// <summary>
+		/// As in Unity, an enabled source with a clip starts playing when its object becomes active.
+		/// </summary>
+		internal void Activate()
+		{
+			if (playOnAwake && enabled && clip != null) Play();
+		}
 	}
 
 	public class ParticleSystem : Component

@@ -302,6 +302,7 @@ namespace UnityEngine
 			{
 				if (!g.activeInHierarchy) return;
 				if (c is MonoBehaviour && !c.isDestroyed) Wake((MonoBehaviour)c);
+				else if (c is AudioSource) ((AudioSource)c).Activate();
 			}
 			foreach (Transform child in g.transform.children.ToArray())
 			{
