@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class SpaceAttribute : Attribute
 	{
 		public SpaceAttribute() { }
-		public SpaceAttribute(float height) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

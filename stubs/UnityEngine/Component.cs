@@ -31,10 +31,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return attachedObject.GetComponent<T>(); }
 
-		public Component GetComponent(Type type) { return attachedObject.GetComponent(type); }
-
-		public T GetComponentInChildren<T>() { return attachedObject.GetComponentInChildren<T>(); }
-
 		public T[] GetComponents<T>() { return attachedObject.GetComponents<T>(); }
 	}
 
@@ -71,9 +67,8 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName) { return Inactive() ? null : Begin(StandIn.Call(this, methodName) as IEnumerator, methodName); }
 
-		public void StopCoroutine(string methodName) { StandIn.StopRoutines(this, methodName, null); }
-		public void StopCoroutine(IEnumerator routine) { StandIn.StopRoutines(this, null, routine); }
-		public void StopAllCoroutines() { StandIn.StopRoutines(this, null, null); }
+		public void StopCoroutine(string methodName) { StandIn.StopRoutines(this, methodName); }
+		public void StopAllCoroutines() { StandIn.StopRoutines(this, null); }
 		public void Invoke(string methodName, float time) { StandIn.invokes.Add((this, methodName, Time.now + time)); }
 
 		bool Inactive()

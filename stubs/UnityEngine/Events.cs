@@ -33,7 +33,6 @@ namespace UnityEngine.Events
 		internal readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke(T0 arg0)
 		{
@@ -53,8 +52,6 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData
 	{
-		public Vector2 position;
-
 		public PointerEventData(EventSystem eventSystem) { }
 	}
 

@@ -24,8 +24,6 @@ namespace UnityEngine
 			}
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -116,7 +116,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 
-		public GameObject gameObject { get { return collider.bodyTransform.gameObject; } }
 		public Transform transform { get { return collider.bodyTransform; } }
 	}
 

@@ -19,7 +19,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material sharedMaterial;
 		[NonSerialized]
 		Material ownMaterial;

@@ -6,11 +6,6 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform
-	{
-		Android
-	}
-
 	public static class Time
 	{
 		internal static double now;
@@ -31,8 +26,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate;
-
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
 		/// <summary>
 		/// The environment variable GAME_DATA_DIR (default ./save), created when missing.
@@ -131,18 +124,5 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		public static void LoadScene(int sceneBuildIndex) { UnityEngine.StandIn.RequestLoad(sceneBuildIndex); }
-
-		public static void LoadScene(string sceneName)
-		{
-			foreach (var scene in UnityEngine.StandIn.scenes)
-			{
-				if (scene.Value.name == sceneName)
-				{
-					UnityEngine.StandIn.RequestLoad(scene.Key);
-					return;
-				}
-			}
-			UnityEngine.Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
-		}
 	}
 }

@@ -78,37 +78,6 @@ namespace UnityEngine
 		public static void ResumeApplication() { SendMessageToAll("OnApplicationPause", false); }
 
 		/// <summary>
-		/// "Root/Child/..." from a scene root, or a bare name found anywhere (breadth first, active objects first).
-		/// </summary>
-		public static GameObject Find(string path)
-		{
-			List<GameObject> roots = SceneRoots();
-			int slash = path.IndexOf('/');
-			if (slash >= 0)
-			{
-				foreach (GameObject root in roots)
-				{
-					Transform found = root.name == path.Substring(0, slash) ? root.transform.Find(path.Substring(slash + 1)) : null;
-					if (found != null) return found.gameObject;
-				}
-				return null;
-			}
-			GameObject inactive = null;
-			Queue<Transform> queue = new Queue<Transform>(roots.ConvertAll(r => r.transform));
-			while (queue.Count > 0)
-			{
-				Transform t = queue.Dequeue();
-				if (t.name == path)
-				{
-					if (t.gameObject.activeInHierarchy) return t.gameObject;
-					if (inactive == null) inactive = t.gameObject;
-				}
-				foreach (Transform child in t.children) queue.Enqueue(child);
-			}
-			return inactive;
-		}
-
-		/// <summary>
 		/// The scene's roots (kept objects included, hidden objects left out).
 		/// </summary>
 		public static List<GameObject> GetRootObjects() { return SceneRoots().FindAll(g => (g.hideFlags & HideFlags.HideInHierarchy) == 0); }
@@ -260,11 +229,11 @@ namespace UnityEngine
 			routines.RemoveAll(r => r.done || r.stopped);
 		}
 
-		internal static void StopRoutines(MonoBehaviour owner, string name, IEnumerator routine)
+		internal static void StopRoutines(MonoBehaviour owner, string name)
 		{
 			foreach (Coroutine r in routines)
 			{
-				if (ReferenceEquals(r.owner, owner) && (name == null || r.name == name) && (routine == null || r.routine == routine)) r.stopped = true;
+				if (ReferenceEquals(r.owner, owner) && (name == null || r.name == name)) r.stopped = true;
 			}
 		}
 
@@ -314,7 +283,7 @@ namespace UnityEngine
 			foreach (Component c in g.components.ToArray())
 			{
 				if (!(c is MonoBehaviour)) continue;
-				StopRoutines((MonoBehaviour)c, null, null);
+				StopRoutines((MonoBehaviour)c, null);
 				if (c.live)
 				{
 					c.live = false;
