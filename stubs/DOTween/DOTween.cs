@@ -10,17 +10,9 @@ namespace DG.Tweening
 {
 	public enum Ease
 	{
-		Unset,
 		Linear,
-		InSine,
-		OutSine,
-		InOutSine,
 		InQuad,
 		OutQuad,
-		InOutQuad,
-		InCubic,
-		OutCubic,
-		InOutCubic,
 		OutBack
 	}
 
@@ -87,14 +79,7 @@ namespace DG.Tweening
 			switch (ease)
 			{
 				case Ease.Linear: return t;
-				case Ease.InSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-				case Ease.OutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-				case Ease.InOutSine: return (1f - Mathf.Cos(t * Mathf.PI)) / 2f;
 				case Ease.InQuad: return t * t;
-				case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * u * u;
-				case Ease.InCubic: return t * t * t;
-				case Ease.OutCubic: return 1f - u * u * u;
-				case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - 4f * u * u * u;
 				case Ease.OutBack: return 1f - 2.70158f * u * u * u + 1.70158f * u * u;
 				default: return 1f - u * u;
 			}

@@ -68,8 +68,8 @@ public static class PhotonServer
 	}
 
 	/// <summary>
-	/// An RPC from a remote player (the owner of the view unless given) arrives on the view. Text
-	/// arguments are parsed to the method's parameter types.
+	/// An RPC from a remote player arrives on the view. Text arguments are parsed to the method's
+	/// parameter types.
 	/// </summary>
 	public static void ReceiveRpc(PhotonView view, string methodName, params object[] parameters)
 	{

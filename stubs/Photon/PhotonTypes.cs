@@ -16,21 +16,11 @@ public interface IPunObservable
 public enum PhotonTargets
 {
 	All,
-	Others,
-	MasterClient,
-	AllBuffered,
-	OthersBuffered,
-	AllViaServer,
-	AllBufferedViaServer
+	Others
 }
 
 public enum DisconnectCause
 {
-	DisconnectByServerUserLimit,
-	ExceptionOnConnect,
-	DisconnectByServerTimeout,
-	Exception,
-	InternalReceiveException
 }
 
 public class TypedLobby
@@ -52,8 +42,6 @@ public class PhotonPlayer
 		ID = actorID;
 		this.name = name;
 	}
-
-	public bool isMasterClient { get { return PhotonNetwork.inRoom && Equals(PhotonNetwork.masterClient); } }
 
 	public override bool Equals(object obj)
 	{

@@ -32,23 +32,18 @@ public class PhotonView : Photon.MonoBehaviour
 	public bool isMine { get { return ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID; } }
 
 	/// <summary>
-	/// All (and its variants) run here at once and go to the server for the others; Others and a
-	/// remote master go to the server only.
+	/// All runs here at once and goes to the server for the others; Others goes to the server only.
 	/// </summary>
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
-		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered)
+		if (target == PhotonTargets.Others)
 		{
 			Send(methodName, parameters, "Others");
-		}
-		else if (target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient)
-		{
-			Send(methodName, parameters, PhotonNetwork.masterClient.name);
 		}
 		else
 		{
 			Execute(methodName, parameters, false);
-			if (target != PhotonTargets.MasterClient) Send(methodName, parameters, "All");
+			Send(methodName, parameters, "All");
 		}
 	}
 

@@ -8,9 +8,7 @@ namespace SA.Common.Models
 {
 	public class Result
 	{
-		public bool IsSucceeded { get; private set; }
-
-		public Result(bool isSucceeded) { IsSucceeded = isSucceeded; }
+		public bool IsSucceeded { get; }
 	}
 }
 
@@ -41,10 +39,7 @@ namespace SA.Common.Pattern
 
 public enum InstagramPostResult
 {
-	Success,
-	UserCancelledPosting,
-	NoMediaAccess,
-	NotInstalled
+	Success
 }
 
 public enum GADInAppResolution
