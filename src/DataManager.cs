@@ -82,7 +82,6 @@ public class DataManager : MonoBehaviour
 	public float SoundVolume
 	{
 		get { return ObscuredPrefs.GetFloat("SoundVolume", 1f); }
-		set { ObscuredPrefs.SetFloat("SoundVolume", value); }
 	}
 
 	/// <summary>

@@ -14,14 +14,6 @@ public class GameManager : MonoBehaviour
 	public delegate void OnSoundVolumeChange();
 	public static event OnSoundVolumeChange onSoundVolumeChange;
 
-	public static void RaiseOnSoundVolumeChange()
-	{
-		if (onSoundVolumeChange != null)
-		{
-			onSoundVolumeChange();
-		}
-	}
-
 	void Awake()
 	{
 		Instance = this;

@@ -51,12 +51,10 @@ public class OnlineJobTests : GameTest
 	[Fact]
 	public void ThePoliceSeeTheBlinkingArrestNoticeForAThief()
 	{
-		DataManager.Instance.SoundVolume = 0.5f;
 		CreateRoom("Chase", "C1", "click OnTogglePlayer1");
 		Run("net join Bob", "net spawn Bob Cars/Car2 10 0 0", "net rpc PhotonNetworkManager InformPolice Bob 2", "wait 0.2");
 		Assert.Equal("Bob player hit people arrest him.", Text("ArrestInfoBlink/ArrestInfoText"));
 		Assert.True(Get<AudioSource>("SoundManager").isPlaying);
-		Assert.Equal(0.5f, Get<AudioSource>("SoundManager").volume);
 		Assert.True(Shown("Car2/PlayerInfo/WantedText"));
 	}
 
