@@ -10,7 +10,7 @@ public class EnterNameView : MonoBehaviour
 
 	public void OnOK()
 	{
-		string playerName = inputFieldName.text.Trim();
+		string playerName = inputFieldName.text;
 		if (playerName == string.Empty)
 		{
 			CommonUIManager.Instance.messageView.ShowMessage(CommonUIManager.GetLocalizationString("Please enter your name.", "اكتب اسمك"));

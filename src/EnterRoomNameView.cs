@@ -19,7 +19,7 @@ public class EnterRoomNameView : MonoBehaviour
 
 	public void OnCreate()
 	{
-		string roomName = inputFieldRoomName.text.Trim();
+		string roomName = inputFieldRoomName.text;
 		if (roomName == string.Empty)
 		{
 			CommonUIManager.Instance.messageView.ShowMessage(CommonUIManager.GetLocalizationString("Please enter a room name.", "اكتب اسم السيرفر"));

@@ -34,11 +34,7 @@ public class GameCar : MonoBehaviour
 	/// </summary>
 	public void SetPainting(Color color)
 	{
-		goBody.GetComponent<MeshRenderer>().sharedMaterial.color = color;
-		if (carMaterials != null)
-		{
-			carMaterials.SetCarMaterials(color);
-		}
+		Paint(goBody.GetComponent<MeshRenderer>().sharedMaterial, color);
 		if (toyotoInvertColor != null)
 		{
 			toyotoInvertColor.SetInvertColorSharedMaterial(color);
@@ -50,14 +46,19 @@ public class GameCar : MonoBehaviour
 	/// </summary>
 	public void SetMaterialColor(Color color)
 	{
-		goBody.GetComponent<MeshRenderer>().material.color = color;
-		if (carMaterials != null)
-		{
-			carMaterials.SetCarMaterials(color);
-		}
+		Paint(goBody.GetComponent<MeshRenderer>().material, color);
 		if (toyotoInvertColor != null)
 		{
 			toyotoInvertColor.SetInvertColor(color);
+		}
+	}
+
+	void Paint(Material body, Color color)
+	{
+		body.color = color;
+		if (carMaterials != null)
+		{
+			carMaterials.SetCarMaterials(color);
 		}
 	}
 

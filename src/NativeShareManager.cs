@@ -13,6 +13,6 @@ public class NativeShareManager : Singleton<NativeShareManager>
 
 	public void ShareGamePlayScreenShotOnFacebook(string text, string url, Texture2D texture)
 	{
-		AndroidSocialGate.StartShareIntent(text, text + "\n" + url, texture, "facebook");
+		AndroidSocialGate.StartShareIntent(text, url, texture, "facebook");
 	}
 }

@@ -60,7 +60,7 @@ public class RoomListAndJoiningview : MonoBehaviour
 
 	public void OnJoinByName()
 	{
-		PhotonNetwork.JoinRoom(inputFieldRoomName.text.Trim());
+		PhotonNetwork.JoinRoom(inputFieldRoomName.text);
 		CommonUIManager.Instance.loaderView.ShowView(CommonUIManager.GetLocalizationString("JOINING GAME...", "جاري الانضمام"));
 	}
 

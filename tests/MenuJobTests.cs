@@ -39,7 +39,7 @@ public class MenuJobTests : GameTest
 	}
 
 	[Fact]
-	public void ConfirmingALockedLevelSpendsGoldAndCashAndOpensIt()
+	public void ConfirmingALockedLevelSpendsGoldAndCashAndOpensItForGood()
 	{
 		DataManager.Instance.Gold = 60;
 		DataManager.Instance.Cash = 30000;
@@ -49,6 +49,10 @@ public class MenuJobTests : GameTest
 		Assert.True(Shown("LevelSelectionItem2/GoLevelOpen"));
 		Assert.Equal("25000", Text("TopBarView/TextCash"));
 		Assert.Equal("50", Text("TopBarView/TextGold"));
+		Restart();
+		Run("click LevelSelectionButton", "wait 0.1");
+		Assert.True(Shown("LevelSelectionItem2/GoLevelOpen"));
+		Assert.Equal("25000", Text("TopBarView/TextCash"));
 	}
 
 	[Fact]

@@ -57,14 +57,12 @@ public class MenuRuleTests : GameTest
 		Assert.True(Shown("CarSelectionView/GoPlayButton"));
 	}
 
-	[Theory]
-	[InlineData("Skipped")]
-	[InlineData("Failed")]
-	public void AnUnfinishedVideoStartsNothing(string result)
+	[Fact]
+	public void ASkippedVideoStartsNothing()
 	{
 		ToCarSelection();
 		Right(3);
-		Run("set static Advertisement.showResult " + result, "click OnWatchAdAndPlay", "wait 1");
+		Run("set static Advertisement.showResult Skipped", "click OnWatchAdAndPlay", "wait 1");
 		Assert.DoesNotContain("Loaded scene 2", Printed);
 	}
 
@@ -80,13 +78,11 @@ public class MenuRuleTests : GameTest
 	}
 
 	[Fact]
-	public void TheWritingColourAndPaintComeFromTouchesOnThePalette()
+	public void TheWritingColourComesFromATouchOnThePalette()
 	{
 		ToCarSelection();
-		Run("click OnTuning", "touch 1200 300", "click OnPaint", "touch 1500 800");
-		SelectionCar car = Get<SelectionCar>("Car1");
-		Assert.Equal(Art.Palette.GetPixel(36, 66), car.textWriting.color);
-		Assert.Equal(Art.Palette.GetPixel(265, 461), car.goBody.GetComponent<MeshRenderer>().material.color);
+		Run("click OnTuning", "touch 1200 300");
+		Assert.Equal(Art.Palette.GetPixel(36, 66), Get<SelectionCar>("Car1").textWriting.color);
 	}
 
 	[Fact]

@@ -41,12 +41,15 @@ public class OnlineJobTests : GameTest
 	}
 
 	[Fact]
-	public void AThiefHittingAPedestrianIsWantedAndThePoliceAlerted()
+	public void AThiefHittingAPedestrianIsWantedThePoliceAlertedAndThePedestrianReplacedEverywhere()
 	{
 		CreateRoom("Chase", "C1");
 		string printed = Run("net join Cop", "move ArabMale[0] 0 0 1", "wait 0.1");
 		Assert.Contains("RPC InformPolice(Ali, 1) -> All", printed);
 		Assert.Equal("WANTED", Text("Car1/PlayerInfo/WantedText"));
+		Assert.Contains("RPC OnPlayerDie({\"diePlayerID\":0,", printed);
+		Assert.True(Get<PhotonPeopleSystem>("ArabMale[0]").isPlayerDie);
+		Assert.Equal(3, PhotonCharacterSpawner.Instance.networkCharacters.Count);
 	}
 
 	[Fact]
@@ -103,6 +106,8 @@ public class OnlineJobTests : GameTest
 		Assert.Contains("RPC SwitchControll_RPC(2, 2) -> Others", Run("key H", "wait 0.1"));
 		Assert.Equal(PlayerControllMode.HANGOUT_IN_CAR, PersonController.Instance.playerControllMode);
 		Assert.True(Get<GameCar>("Car3").otherSitsConfig[0].isUsed);
+		Run("move Car3 10 0 20", "wait 0.1");
+		Assert.Equal(Find("Car3/PassengerSeat").transform.position, Find("Player[0]").transform.position);
 		Run("net leave Bob", "wait 0.1");
 		Assert.Equal(PlayerControllMode.WALKING, PersonController.Instance.playerControllMode);
 	}

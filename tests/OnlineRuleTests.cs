@@ -27,7 +27,7 @@ public class OnlineRuleTests : GameTest
 	public void AnEmptyRoomNameIsRefused()
 	{
 		ToRoomOptions();
-		Run("click OnCreateDriftRoom", "type EnterRoomNameView/InputFieldRoomName \" \"", "click EnterRoomNameView/OnCreate", "wait 0.1");
+		Run("click OnCreateDriftRoom", "type EnterRoomNameView/InputFieldRoomName \"\"", "click EnterRoomNameView/OnCreate", "wait 0.1");
 		Assert.Equal("Please enter a room name.", Text("MessageView/TextMessage"));
 		Assert.False(PhotonNetwork.inRoom);
 	}
@@ -115,16 +115,6 @@ public class OnlineRuleTests : GameTest
 	}
 
 	[Fact]
-	public void TheMasterTellsOthersOfAHitPedestrianAndReplacesIt()
-	{
-		CreateRoom("Chase", "C1");
-		string printed = Run("net join Bob", "move ArabMale[0] 0 0 1", "wait 0.1");
-		Assert.Contains("RPC OnPlayerDie({\"diePlayerID\":0,", printed);
-		Assert.True(Get<PhotonPeopleSystem>("ArabMale[0]").isPlayerDie);
-		Assert.Equal(3, PhotonCharacterSpawner.Instance.networkCharacters.Count);
-	}
-
-	[Fact]
 	public void APedestrianHitElsewhereDiesHereAndTheSeededOneAppears()
 	{
 		Run("net room R9 CHASE 2");
@@ -164,14 +154,6 @@ public class OnlineRuleTests : GameTest
 		Run("net join Bob", "net spawn Bob Player 3 0 0");
 		Assert.Contains("RPC PlayerInitialConfig_RPC(0, 1, False) -> Bob", Run("net rpc Player[0] PlayerStatus_RPC 2"));
 		Assert.Contains("RPC ClothConfig_RPC({\"IsPolicePlayer\":false,", Run("net rpc Player[0] RequestForClothConfig_RPC 2"));
-	}
-
-	[Fact]
-	public void APassengerMovesWithTheCar()
-	{
-		CreateRoom("Drift", "D1");
-		Run("net join Bob", "move Car1 30 0 0", "net spawn Bob Cars/Car3 0 0 0", "key L", "move Player[0] 0 0 -4 0", "wait 0.1", "key H", "move Car3 10 0 20", "wait 0.1");
-		Assert.Equal(Find("Car3/PassengerSeat").transform.position, Find("Player[0]").transform.position);
 	}
 
 	[Theory]

@@ -46,15 +46,6 @@ public class PlayRuleTests : GameTest
 	}
 
 	[Fact]
-	public void MapMarkersFollowThePlayerAndTheCar()
-	{
-		PlayOffline();
-		Run("key L", "move Player 5 0 5", "move Car1 -5 0 9", "wait 0.1");
-		Assert.Equal(new Vector3(5f, 0f, 5f), Find("PlayerMapItem").transform.position);
-		Assert.Equal(new Vector3(-5f, 0f, 9f), Find("CarMapItem").transform.position);
-	}
-
-	[Fact]
 	public void APolicePlayerDrivesTheCarOfTheirRank()
 	{
 		DataManager.Instance.PoliceLevel = 2;

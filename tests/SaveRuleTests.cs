@@ -28,18 +28,6 @@ public class SaveRuleTests : GameTest
 	}
 
 	[Fact]
-	public void AnOpenedLevelAndWhatItCostStayAfterARestart()
-	{
-		DataManager.Instance.Gold = 10;
-		DataManager.Instance.Cash = 5000;
-		Run("click LevelSelectionButton", "wait 0.1", "click LevelSelectionItem2/OnClick", "click ButtonPositive");
-		Restart();
-		Run("click LevelSelectionButton", "wait 0.1");
-		Assert.True(Shown("LevelSelectionItem2/GoLevelOpen"));
-		Assert.Equal("0", Text("TopBarView/TextCash"));
-	}
-
-	[Fact]
 	public void RewardsTakenStayTakenAfterARestart()
 	{
 		ToCarSelection();

@@ -45,57 +45,55 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class InterstitialAd
+	/// <summary>
+	/// What an interstitial and a rewarded video share: a load makes it loaded, a show prints and
+	/// closes it a frame later.
+	/// </summary>
+	public abstract class FullScreenAd
 	{
 		public event EventHandler<EventArgs> OnAdClosed;
+		readonly string kind;
 		bool loaded;
 
-		public InterstitialAd(string adUnitId) { }
+		protected FullScreenAd(string kind) { this.kind = kind; }
 
-		public void LoadAd(AdRequest request)
+		protected void Load(AdRequest request)
 		{
 			loaded = true;
-			Console.WriteLine("AdMob interstitial load (" + request + ")");
+			Console.WriteLine("AdMob " + kind + " load (" + request + ")");
 		}
 
 		public bool IsLoaded() { return loaded; }
 
 		public void Show()
 		{
-			Console.WriteLine("AdMob interstitial show");
+			Console.WriteLine("AdMob " + kind + " show");
 			loaded = false;
 			StandIn.RunNextFrame(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
 		}
 	}
 
+	public class InterstitialAd : FullScreenAd
+	{
+		public InterstitialAd(string adUnitId) : base("interstitial") { }
+
+		public void LoadAd(AdRequest request) { Load(request); }
+	}
+
 	/// <summary>
 	/// One shared instance, a new one after a reset.
 	/// </summary>
-	public class RewardBasedVideoAd
+	public class RewardBasedVideoAd : FullScreenAd
 	{
 		static RewardBasedVideoAd instance;
 
 		static RewardBasedVideoAd() { StandIn.OnReset += () => instance = null; }
 
+		RewardBasedVideoAd() : base("rewarded video") { }
+
 		public static RewardBasedVideoAd Instance { get { return instance ?? (instance = new RewardBasedVideoAd()); } }
 
-		public event EventHandler<EventArgs> OnAdClosed;
-		bool loaded;
-
-		public void LoadAd(AdRequest request, string adUnitId)
-		{
-			loaded = true;
-			Console.WriteLine("AdMob rewarded video load (" + request + ")");
-		}
-
-		public bool IsLoaded() { return loaded; }
-
-		public void Show()
-		{
-			Console.WriteLine("AdMob rewarded video show");
-			loaded = false;
-			StandIn.RunNextFrame(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
-		}
+		public void LoadAd(AdRequest request, string adUnitId) { Load(request); }
 	}
 
 	public class BannerView
