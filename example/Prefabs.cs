@@ -122,6 +122,11 @@ public static class Prefabs
 		BoxCollider box = car.Add<BoxCollider>();
 		box.size = new Vector3(2f, 1.5f, 4.5f);
 		box.center = new Vector3(0f, 0.75f, 0f);
+		// The traffic body: the same box, off until the car takes traffic control.
+		BoxCollider trafficBox = car.Add<BoxCollider>();
+		trafficBox.size = box.size;
+		trafficBox.center = box.center;
+		trafficBox.enabled = false;
 		RCC_CarControllerV3 rcc = car.Add<RCC_CarControllerV3>();
 		rcc.engineClipOn = Art.Clip("Engine On");
 		rcc.engineClipIdle = Art.Clip("Engine Idle");
@@ -196,6 +201,7 @@ public static class Prefabs
 		switcher.rccCarConfig.audioSources = sounds;
 		switcher.rccCarConfig.rccBehaviours.Add(rcc);
 		switcher.rccCarConfig.colliders.Add(box);
+		switcher.trafficCarConfig.colliders.Add(trafficBox);
 		switcher.rccCarConfig.wheelColiders.Add(colliderRoot.transform);
 		switcher.rccCarConfig.playerInteractionRig = interior;
 		switcher.rccCarConfig.tagAndLayerConfigs.Add(new TagAndLayerConfig { targetObject = car, tag = "Player", layerName = "Vehicle" });

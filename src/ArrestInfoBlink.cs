@@ -14,7 +14,8 @@ public class ArrestInfoBlink : MonoBehaviour
 		arrestInfoText.text = wantedPersonName + CommonUIManager.GetLocalizationString(" player hit people arrest him.", "نداء من العمليات لك طارد اللاعب اللي اسمه\n");
 		gameObject.SetActive(true);
 		// The object is activated first because a coroutine cannot be started on an inactive
-		// object.
+		// object. A blink still running is stopped so it cannot hide the new alert early.
+		StopAllCoroutines();
 		StartCoroutine(FadeTextInfo());
 		SoundManager.Instance.PlayPoliceInform();
 	}

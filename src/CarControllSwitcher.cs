@@ -115,6 +115,8 @@ public class CarControllSwitcher : MonoBehaviour
 
         foreach (var item in rccCarConfig.objectsToDisable) item.SetActive(active);
 
+        foreach (var item in rccCarConfig.colliders) item.enabled = active;
+
         // Only the children of each wheel-collider root are toggled, never the root itself.
         foreach (var item in rccCarConfig.wheelColiders)
             for (int i = 0; i < item.childCount; i++) item.GetChild(i).gameObject.SetActive(active);

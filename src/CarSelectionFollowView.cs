@@ -34,9 +34,9 @@ public class CarSelectionFollowView : MonoBehaviour
 
 	void SetFollowUsTitle()
 	{
-		// The reward wording stays until the YouTube, Twitter and Instagram keys all exist; the
-		// Facebook key is not part of this check.
-		if (!ObscuredPrefs.HasKey("IsRewardedYoutube") ||
+		// The reward wording stays until the Facebook, YouTube, Twitter and Instagram keys all exist.
+		if (!ObscuredPrefs.HasKey("IsRewardedFB") ||
+			!ObscuredPrefs.HasKey("IsRewardedYoutube") ||
 			!ObscuredPrefs.HasKey("IsRewardedTwitter") ||
 			!ObscuredPrefs.HasKey("IsRewardedInstagram"))
 		{

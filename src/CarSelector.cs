@@ -24,9 +24,7 @@ public class CarSelector : MonoBehaviour {
 	}
 
 	void OnEnable(){
-		nearestCar = null;
-		nearestNetworkCar = null;
-		radiusCars.Clear ();
+		ReleaseCars ();
 	}
 
 	public bool IsCarAvailableToPick(){

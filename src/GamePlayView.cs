@@ -49,6 +49,8 @@ public class GamePlayView : MonoBehaviour
     private void CreateBannnerAd()
     {
         string bannerId = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
+        if (bannerAd != null)
+            bannerAd.Destroy();
         bannerAd = new BannerView(bannerId, AdSize.Banner, AdPosition.Top);
 
         AdRequest builder = new AdRequest.Builder()
@@ -296,6 +298,8 @@ public class GamePlayView : MonoBehaviour
     {
         // ReadPixels must run after rendering finishes, otherwise it copies an incomplete frame.
         yield return new WaitForEndOfFrame ();
+        if (screenShot != null)
+            Destroy (screenShot);
         screenShot = new Texture2D (Screen.width, Screen.height);
         screenShot.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
         screenShot.Apply ();

@@ -46,13 +46,13 @@ public class PhotonCarSoundObserver : Photon.MonoBehaviour {
                 for (int k = 0; k < carSounds.Count; k++)
                 {
                     carSounds[k].pitch = Mathf.MoveTowards(carSounds[k].pitch, networkCatchedSound[counter++], Time.deltaTime * 5f);
-                    carSounds[k].volume = Mathf.MoveTowards(carSounds[k].volume, networkCatchedSound[counter++], Time.deltaTime * 5f) * DataManager.Instance.SoundVolume;
+                    carSounds[k].volume = Mathf.MoveTowards(carSounds[k].volume, networkCatchedSound[counter++] * DataManager.Instance.SoundVolume, Time.deltaTime * 5f);
                 }
             }
             if (skidMark != null)
             {
                 skidMark.pitch = Mathf.MoveTowards(skidMark.pitch, networkSkidPitch, Time.deltaTime * 5f);
-                skidMark.volume = Mathf.MoveTowards(skidMark.volume, networkSkidVolume, Time.deltaTime * 5f) * DataManager.Instance.SoundVolume;
+                skidMark.volume = Mathf.MoveTowards(skidMark.volume, networkSkidVolume * DataManager.Instance.SoundVolume, Time.deltaTime * 5f);
             }
         }
     }

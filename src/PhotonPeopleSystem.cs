@@ -121,7 +121,7 @@ public class PhotonPeopleSystem : MonoBehaviour
 	{
 		if (col.tag == "Allarm")
 		{
-			GetComponent<WaypointBot>().run = true;
+			GetComponent<PhotonWaypointBot>().run = true;
 		}
 	}
 

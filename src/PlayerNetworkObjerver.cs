@@ -157,7 +157,9 @@ public class PlayerNetworkObjerver : Photon.MonoBehaviour
 		if (mode == PlayerControllMode.DRIVING)
 		{
 			playerProperties.SwitchControll(mode, false);
-			player.GetComponent<PlayerDriveModeController>().SetPlayerIKConfigStart(car.GetComponent<GameCar>().playerDriveModeConfig);
+			// Before the car is registered the player's own transform stands in for it, and has no seat.
+			if (car.GetComponent<GameCar>() != null)
+				player.GetComponent<PlayerDriveModeController>().SetPlayerIKConfigStart(car.GetComponent<GameCar>().playerDriveModeConfig);
 			hangoutCarPlayer = null;
 
 		}
@@ -181,8 +183,11 @@ public class PlayerNetworkObjerver : Photon.MonoBehaviour
 		{
 			playerProperties.SwitchControll(mode, false);
 			GameCar gameCar = car.GetComponent<GameCar>();
-			hangoutCarPlayer = gameCar.GetComponent<PhotonCarObserver>().photonView.owner;
-			player.GetComponent<PlayerHangoutModeController>().SetPlayerIKConfigStart(gameCar.otherSitsConfig[0]);
+			if (gameCar != null)
+			{
+				hangoutCarPlayer = gameCar.GetComponent<PhotonCarObserver>().photonView.owner;
+				player.GetComponent<PlayerHangoutModeController>().SetPlayerIKConfigStart(gameCar.otherSitsConfig[0]);
+			}
 		}
 
 		currentPlayerMode = mode;

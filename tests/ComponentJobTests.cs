@@ -28,6 +28,8 @@ public class ComponentJobTests : GameTest
 		Run("call UITween UITween.PlayTweenOut 0", "wait 0.8");
 		Assert.Equal(90f, Get<RectTransform>("UITween").localEulerAngles.z, 2);
 		Assert.Equal(0f, Get<Image>("UITween").color.a);
+		Run("call UITween UITween.PlayTweenIn", "wait 0.1", "call UITween UITween.PlayTweenOut 0", "wait 1");
+		Assert.Equal(0f, Get<Image>("UITween").color.a);
 	}
 
 	[Fact]

@@ -152,10 +152,10 @@ public class MenuRuleTests : GameTest
 	public void FollowRewardsArePaidOncePerNetworkAndThenTheTitleStopsOfferingThem()
 	{
 		ToCarSelection();
-		Run("click OnFollow", "click FollowOnTwitter", "click FollowOnTwitter", "click FollowOnYoutube");
-		Assert.Equal(2000, Cash);
+		Run("click OnFollow", "click FollowOnTwitter", "click FollowOnTwitter", "click FollowOnYoutube", "click FollowOnInstagram");
+		Assert.Equal(3000, Cash);
 		Assert.Equal("Follow US And get 1000 coins.", Text("CarSelectionFollowText"));
-		Run("click FollowOnInstagram");
+		Run("click FollowOnFacebook");
 		Assert.Equal("Follow US", Text("CarSelectionFollowText"));
 	}
 

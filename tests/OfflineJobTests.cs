@@ -22,6 +22,7 @@ public class OfflineJobTests : GameTest
 		Run("wait 2", "key L", "move Player 0 0 4 0", "wait 0.1", "key L", "wait 0.1");
 		Assert.Equal(Find("TrafficCar1"), PersonController.Instance.currentCar);
 		Assert.False(Get<CarControllSwitcher>("TrafficCar1").isTrafficCar);
+		Assert.False(Get<CarControllSwitcher>("Car1").rccCarConfig.colliders[0].enabled);
 		Assert.Equal(PlayerControllMode.DRIVING, PersonController.Instance.playerControllMode);
 	}
 

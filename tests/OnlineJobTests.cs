@@ -71,6 +71,11 @@ public class OnlineJobTests : GameTest
 		Run("net rpc PhotonCharacterSpawner OnCharacterInfos " + Json("[{'positions':[-2.1,0,20.6],'angels':[0,266.5,0],'pathID':2,'playerID':4}]") + " 3.0");
 		Assert.Single(PhotonCharacterSpawner.Instance.networkCharacters);
 		Assert.Equal(new Vector3(-2.1f, 0f, 20.6f), PhotonCharacterSpawner.Instance.networkCharacters[0].transform.position);
+		GameObject alarm = new GameObject("Alarm") { tag = "Allarm" };
+		alarm.AddComponent<BoxCollider>().isTrigger = true;
+		alarm.transform.position = PhotonCharacterSpawner.Instance.networkCharacters[0].transform.position;
+		Run("wait 0.1");
+		Assert.True(PhotonCharacterSpawner.Instance.networkCharacters[0].GetComponent<PhotonWaypointBot>().run);
 	}
 
 	[Fact]
@@ -90,10 +95,12 @@ public class OnlineJobTests : GameTest
 	public void AnotherPlayersClothesAndSwitchToWalkingAreShown()
 	{
 		CreateRoom("Drift", "D1");
-		string printed = Run("net join Bob", "net spawn Bob Cars/Car3 0 0 0", "net spawn Bob Player 3 0 0");
+		string printed = Run("net join Bob", "net spawn Bob Player 3 0 0");
 		Assert.Contains("RPC RequestForClothConfig_RPC(1) -> Bob", printed);
 		Assert.Contains("RPC PlayerStatus_RPC(1) -> Bob", printed);
-		Run("net rpc Player[1] ClothConfig_RPC " + Json("{'IsPresetSelected':true,'PresetID':2,'HeadID':1}"), "net rpc Player[1] SwitchControll_RPC 1 2");
+		Run("net rpc Player[1] SwitchControll_RPC 1 2", "net rpc Player[1] SwitchControll_RPC 0 2");
+		Assert.Equal(PlayerControllMode.DRIVING, Get<PlayerNetworkObjerver>("Player[1]").currentPlayerMode);
+		Run("net spawn Bob Cars/Car3 0 0 0", "net rpc Player[1] ClothConfig_RPC " + Json("{'IsPresetSelected':true,'PresetID':2,'HeadID':1}"), "net rpc Player[1] SwitchControll_RPC 1 2");
 		Assert.True(Shown("Player[1]/Preset2"));
 		Assert.Equal(PlayerControllMode.WALKING, Get<PlayerNetworkObjerver>("Player[1]").currentPlayerMode);
 	}

@@ -132,10 +132,13 @@ public class OnlineRuleTests : GameTest
 	[Fact]
 	public void ARemoteCarFollowsTheOwnersMotionAndEngineSound()
 	{
-		CreateRoom("Drift", "D1");
-		Run("net join Bob", "wait 0.1", "net spawn Bob Cars/Car3 0 0 0", "set \"Car1/Engine Sound On AudioSource\" AudioSource.pitch 1.8", "set Car1/WheelColliderFL/Particles1 ParticleSystem.emission.enabled true", "hold UpArrow 1", "net relay Car1 Car3", "wait 0.5");
+		CreateRoom("Drift", "D1", "call static ObscuredPrefs.SetFloat SoundVolume 0.5");
+		Run("net join Bob", "wait 0.1", "net spawn Bob Cars/Car3 0 0 0", "set \"Car1/Engine Sound On AudioSource\" AudioSource.pitch 1.8", "set \"Car1/Engine Sound On AudioSource\" AudioSource.volume 0.8", "set \"Car1/Skid Sound AudioSource\" AudioSource.volume 0.6");
+		Run("set Car1/WheelColliderFL/Particles1 ParticleSystem.emission.enabled true", "hold UpArrow 1", "net relay Car1 Car3", "wait 0.5");
 		Assert.True(Find("Car3").transform.position.z > 4f);
 		Assert.Equal(1.8f, Get<AudioSource>("Car3/Engine Sound On AudioSource").pitch);
+		Assert.Equal(0.4f, Get<AudioSource>("Car3/Engine Sound On AudioSource").volume, 3);
+		Assert.Equal(0.3f, Get<PhotonCarSoundObserver>("Car3").skidMark.volume, 3);
 		Assert.True(Get<ParticleSystem>("Car3/WheelFL/Grass Particles").emission.enabled);
 		Assert.False(Get<ParticleSystem>("Car3/WheelFL/Sand Particles").emission.enabled);
 	}

@@ -166,6 +166,12 @@ namespace DG.Tweening
 			}
 			return t;
 		}
+
+		public static void Kill(this Tween t)
+		{
+			t.playing = false;
+			TweenUpdater.tweens.Remove(t);
+		}
 	}
 
 	public static class ShortcutExtensions

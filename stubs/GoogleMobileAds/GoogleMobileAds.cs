@@ -104,5 +104,6 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request) { Console.WriteLine("AdMob banner load at " + position + " (" + request + ")"); }
 		public void Hide() { Console.WriteLine("AdMob banner hide"); }
+		public void Destroy() { Console.WriteLine("AdMob banner destroy"); }
 	}
 }

@@ -72,12 +72,12 @@ namespace com.FenteRel.DOTweenExtension{
 		public bool playTweenGroup = false;
 		public UITweenGroup uiTweenGroup;
 		/// <summary>
-		/// Only the latest sequence is referenced; clearing it does not stop a sequence already
-		/// playing.
+		/// Only the latest sequence is referenced; a new play kills the one still playing.
 		/// </summary>
 		Sequence sequence;
 		public void PlayTweenIn(float delay = 0f){
 			if(sequence!=null){
+				sequence.Kill();
 				sequence = null;
 			}
 
@@ -103,6 +103,7 @@ namespace com.FenteRel.DOTweenExtension{
 		}
 		public void PlayTweenOut(float delay = 0f){
 			if(sequence!=null){
+				sequence.Kill();
 				sequence = null;
 			}
 			sequence = DOTween.Sequence();
