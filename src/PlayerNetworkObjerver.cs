@@ -173,7 +173,7 @@ public class PlayerNetworkObjerver : Photon.MonoBehaviour
 			player.GetComponent<PlayerHangoutModeMoving>().enabled = false;
 			hangoutCarPlayer = null;
 
-			if (currentPlayerMode == PlayerControllMode.HANGOUT_IN_CAR)
+			if (currentPlayerMode == PlayerControllMode.HANGOUT_IN_CAR && car.GetComponent<GameCar>() != null)
 			{
 				car.GetComponent<GameCar>().otherSitsConfig[0].isUsed = false;
 			}

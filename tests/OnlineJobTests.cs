@@ -98,7 +98,7 @@ public class OnlineJobTests : GameTest
 		string printed = Run("net join Bob", "net spawn Bob Player 3 0 0");
 		Assert.Contains("RPC RequestForClothConfig_RPC(1) -> Bob", printed);
 		Assert.Contains("RPC PlayerStatus_RPC(1) -> Bob", printed);
-		Run("net rpc Player[1] SwitchControll_RPC 1 2", "net rpc Player[1] SwitchControll_RPC 0 2");
+		Run("net rpc Player[1] SwitchControll_RPC 2 2", "net rpc Player[1] SwitchControll_RPC 1 2", "net rpc Player[1] SwitchControll_RPC 0 2");
 		Assert.Equal(PlayerControllMode.DRIVING, Get<PlayerNetworkObjerver>("Player[1]").currentPlayerMode);
 		Run("net spawn Bob Cars/Car3 0 0 0", "net rpc Player[1] ClothConfig_RPC " + Json("{'IsPresetSelected':true,'PresetID':2,'HeadID':1}"), "net rpc Player[1] SwitchControll_RPC 1 2");
 		Assert.True(Shown("Player[1]/Preset2"));
