@@ -106,9 +106,9 @@ public class CarSelectionSharingView : MonoBehaviour
 		// The share buttons are hidden for one frame so they are left out of the captured image.
 		shareContent.SetActive(false);
 		yield return new WaitForEndOfFrame();
-		// Sized to the current screen, for example 1920x1080, read after the frame is fully drawn.
 		if (screenShot != null)
 			Destroy(screenShot);
+		// Sized to the current screen, for example 1920x1080, read after the frame is fully drawn.
 		screenShot = new Texture2D(Screen.width, Screen.height);
 		screenShot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 		screenShot.Apply();

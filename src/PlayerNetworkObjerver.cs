@@ -157,7 +157,8 @@ public class PlayerNetworkObjerver : Photon.MonoBehaviour
 		if (mode == PlayerControllMode.DRIVING)
 		{
 			playerProperties.SwitchControll(mode, false);
-			// Before the car is registered the player's own transform stands in for it, and has no seat.
+			// Before the car is registered the player's own transform stands in for it, and has no
+			// seat.
 			if (car.GetComponent<GameCar>() != null)
 				player.GetComponent<PlayerDriveModeController>().SetPlayerIKConfigStart(car.GetComponent<GameCar>().playerDriveModeConfig);
 			hangoutCarPlayer = null;
