@@ -73,3 +73,13 @@ public class PlayerDriveModeController : MonoBehaviour
         thisAnimator.SetBool("IsSteering", true);
     }
 }
+/// <summary>
+/// Serializable, so seat and limb transforms can be assigned per car in the inspector.
+/// </summary>
+[System.Serializable]
+public class PlayerDriveModeConfig
+{
+    public Transform sitPosition;
+    public Transform steeringLeftHandPos, steeringRightHandPos;
+    public Transform leftLegPos, rightLegPos;
+}

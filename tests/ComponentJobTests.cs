@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 29–30: visual and helper components, and the store example.
+/// Visual and helper components, and the store example.
 /// </summary>
 public class ComponentJobTests : GameTest
 {

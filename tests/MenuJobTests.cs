@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Jobs 1–12: the menu over the common canvas.
+/// The menu over the common canvas.
 /// </summary>
 public class MenuJobTests : GameTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 13–18: offline play in scene 2.
+/// Offline play in scene 2.
 /// </summary>
 public class OfflineJobTests : GameTest
 {

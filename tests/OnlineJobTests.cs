@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 19–28: online rooms (scene 4 chase, 5 drift) with simulated remote players.
+/// Online rooms (scene 4 chase, 5 drift) with simulated remote players.
 /// </summary>
 public class OnlineJobTests : GameTest
 {

@@ -3,16 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Serializable, so seat and limb transforms can be assigned per car in the inspector.
-/// </summary>
-[System.Serializable]
-public class PlayerDriveModeConfig
-{
-    public Transform sitPosition;
-    public Transform steeringLeftHandPos, steeringRightHandPos;
-    public Transform leftLegPos, rightLegPos;
-}
-/// <summary>
 /// Passenger version: instead of parenting the character, it creates an anchor under the seat for
 /// PlayerHangoutModeMoving to follow.
 /// </summary>
