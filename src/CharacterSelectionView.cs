@@ -298,8 +298,8 @@ public class CharacterSelectionView : MonoBehaviour
     }
 
     private void DeactiveAll() {
-        foreach (GameObject t in selectedItems) {
-            t.SetActive(false);
+        foreach (GameObject item in selectedItems) {
+            item.SetActive(false);
         }
     }
 

@@ -74,8 +74,8 @@ public class ChatView : MonoBehaviour {
     public string GetChatMessageCountString() {
 
         int totalNotRead = 0;
-        foreach (ChatMessage t in chatMessages) {
-            if (t.isRead == false)
+        foreach (ChatMessage chatMessage in chatMessages) {
+            if (chatMessage.isRead == false)
             {
                 totalNotRead++;
             }
@@ -91,9 +91,9 @@ public class ChatView : MonoBehaviour {
 
     private void SetAllMessageStateToRead() {
 
-        foreach (ChatMessage t in chatMessages) {
+        foreach (ChatMessage chatMessage in chatMessages) {
 
-            t.isRead = true;
+            chatMessage.isRead = true;
         }
 
         SetChatCounter();
@@ -142,8 +142,7 @@ public class ChatView : MonoBehaviour {
     public void OnValueChange(InputField inputField)
     {
      
-            string message = ArabicFixer.Fix(inputField.text);
-            dummyInputText.text = message;
+            dummyInputText.text = ArabicFixer.Fix(inputField.text);
       
     }
 }

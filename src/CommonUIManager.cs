@@ -63,7 +63,7 @@ public class CommonUIManager : MonoBehaviour
 	}
 	public void LoadShopView()
 	{
-		GameObject shopView = (GameObject)Instantiate(Resources.Load<GameObject>("UI/Panel - ShopView"));
+		GameObject shopView = Instantiate(Resources.Load<GameObject>("UI/Panel - ShopView"));
 		shopView.transform.SetParent(parentShop, false);
 	}
 	public static string GetLocalizationString(string englishWord, string arabicWord)

@@ -75,13 +75,13 @@ public class GameCar : MonoBehaviour
 	/// </summary>
 	public void SetSuspensions(CarInfo carInfo)
 	{
-		foreach (WheelCollider t in frontSuspension)
+		foreach (WheelCollider wheelCollider in frontSuspension)
 		{
-			t.suspensionDistance = Mathf.Lerp(0.05f, 0.45f, carInfo.frontSuspension);
+			wheelCollider.suspensionDistance = Mathf.Lerp(0.05f, 0.45f, carInfo.frontSuspension);
 		}
-		foreach (WheelCollider t in rearSuspension)
+		foreach (WheelCollider wheelCollider in rearSuspension)
 		{
-			t.suspensionDistance = Mathf.Lerp(0.05f, 0.45f, carInfo.rearSuspension);
+			wheelCollider.suspensionDistance = Mathf.Lerp(0.05f, 0.45f, carInfo.rearSuspension);
 		}
 	}
 }

@@ -33,9 +33,9 @@ public class PeopleSystem : MonoBehaviour {
             }
         }
     }
-    void SetRagdoll(bool dir)
+    void SetRagdoll(bool enableRagdoll)
     {
-        if (dir)
+        if (enableRagdoll)
         {
             foreach (RagdollSetup seg in ragdollSetup)
             {
@@ -43,13 +43,13 @@ public class PeopleSystem : MonoBehaviour {
                 seg.ragdollBone.rotation = seg.originalBone.rotation;
             }
         }
-        if (!dir)
+        if (!enableRagdoll)
         {
             transform.position = ragdollRoot.position;
         }
         Destroy(gameObject, RadollDestroyAfter);
-        ragdollObject.SetActive(dir);
-        useRagdoll = dir;
+        ragdollObject.SetActive(enableRagdoll);
+        useRagdoll = enableRagdoll;
     }
     private void OnTriggerEnter(Collider col)
     {

@@ -88,7 +88,7 @@ public class PersonController : MonoBehaviour
     public void SetToDrivingMode()
     {
         var currentCarController = currentCar.GetComponent<RCC_CarControllerV3>();
-        var carController = currentCar.GetComponent<GameCar>();
+        var gameCar = currentCar.GetComponent<GameCar>();
         var toggleController = currentCar.GetComponent<CarControllSwitcher>();
         if ( toggleController != null ) {
             toggleController.SwitchController ( false );
@@ -116,7 +116,7 @@ public class PersonController : MonoBehaviour
         Instance.player.GetComponent<PlayerDriveModeController>().SetPlayerIKConfigStart(currentCar.GetComponent<GameCar>().playerDriveModeConfig);
         currentCarID = PhotonNetwork.player.ID;
         // Without an interior the driver's body is hidden.
-        if ( !carController.hasInterior ) {
+        if ( !gameCar.hasInterior ) {
             Instance.playerProperties.playerRenderingGeopmetary.SetActive ( false );
         }
         
@@ -136,7 +136,7 @@ public class PersonController : MonoBehaviour
     {
         Debug.Log("Switching To Hangout Mode");
         // Always takes seat 0. The walking exit frees only seat 0.
-        int position = 0;
+        int seatIndex = 0;
         var photonCar = playerCarSelector.nearestNetworkCar.GetComponent<GameCar>();
         currentCar = photonCar.gameObject;
         playerControllMode = PlayerControllMode.HANGOUT_IN_CAR;
@@ -149,12 +149,12 @@ public class PersonController : MonoBehaviour
         // Ties this player to the car's owner. Both the driving and the walking paths clear it.
         Instance.player.GetComponent<PlayerNetworkObjerver>().hangoutCarPlayer = photonCar.GetComponent<PhotonCarObserver>().photonView.owner;
         Instance.playerProperties.SwitchControll( playerControllMode, true );
-        Instance.player.GetComponent<PlayerHangoutModeController>().SetPlayerIKConfigStart(photonCar.otherSitsConfig[position]);
+        Instance.player.GetComponent<PlayerHangoutModeController>().SetPlayerIKConfigStart(photonCar.otherSitsConfig[seatIndex]);
         // Places the camera at the seat's camera target in world space. The HangoutCamera rig is
         // then parented there with zero offsets, so it moves with the car.
-        mainCamera.transform.position = photonCar.otherSitsConfig[position].cameraTarget.position;
-        mainCamera.transform.eulerAngles = photonCar.otherSitsConfig[position].cameraTarget.eulerAngles;
-        HangoutCamera.Instance.parent.parent = photonCar.otherSitsConfig[position].cameraTarget;
+        mainCamera.transform.position = photonCar.otherSitsConfig[seatIndex].cameraTarget.position;
+        mainCamera.transform.eulerAngles = photonCar.otherSitsConfig[seatIndex].cameraTarget.eulerAngles;
+        HangoutCamera.Instance.parent.parent = photonCar.otherSitsConfig[seatIndex].cameraTarget;
         HangoutCamera.Instance.parent.localPosition = Vector3.zero;
         HangoutCamera.Instance.parent.localEulerAngles = Vector3.zero;
         HangoutCamera.Instance.transform.localPosition = Vector3.zero;

@@ -82,54 +82,54 @@ public class PhotonCarObserver : Photon.MonoBehaviour {
             
             for (int i = 0; i < RCC_GroundMaterials.Instance.frictions.Length; i++)
             {
-                GameObject temp = (GameObject)Instantiate(RCC_GroundMaterials.Instance.frictions[i].groundParticles, transform.position, transform.rotation);
-                emission = temp.GetComponent<ParticleSystem>().emission;
+                GameObject groundParticle = Instantiate(RCC_GroundMaterials.Instance.frictions[i].groundParticles, transform.position, transform.rotation);
+                emission = groundParticle.GetComponent<ParticleSystem>().emission;
                 emission.enabled = false;
 
-                temp.transform.SetParent(wheelTransform[0], false);
-                temp.transform.localPosition = Vector3.zero;
-                temp.transform.localRotation = Quaternion.identity;
+                groundParticle.transform.SetParent(wheelTransform[0], false);
+                groundParticle.transform.localPosition = Vector3.zero;
+                groundParticle.transform.localRotation = Quaternion.identity;
                 
-                wheel1Particles.Add(temp.GetComponent<ParticleSystem>());
+                wheel1Particles.Add(groundParticle.GetComponent<ParticleSystem>());
             }
 
             for (int i = 0; i < RCC_GroundMaterials.Instance.frictions.Length; i++)
             {
-                GameObject temp = (GameObject)Instantiate(RCC_GroundMaterials.Instance.frictions[i].groundParticles, transform.position, transform.rotation);
-                emission = temp.GetComponent<ParticleSystem>().emission;
+                GameObject groundParticle = Instantiate(RCC_GroundMaterials.Instance.frictions[i].groundParticles, transform.position, transform.rotation);
+                emission = groundParticle.GetComponent<ParticleSystem>().emission;
                 emission.enabled = false;
 
-                temp.transform.SetParent(wheelTransform[1], false);
-                temp.transform.localPosition = Vector3.zero;
-                temp.transform.localRotation = Quaternion.identity;
+                groundParticle.transform.SetParent(wheelTransform[1], false);
+                groundParticle.transform.localPosition = Vector3.zero;
+                groundParticle.transform.localRotation = Quaternion.identity;
 
-                wheel2Particles.Add(temp.GetComponent<ParticleSystem>());
+                wheel2Particles.Add(groundParticle.GetComponent<ParticleSystem>());
             }
 
             for (int i = 0; i < RCC_GroundMaterials.Instance.frictions.Length; i++)
             {
-                GameObject temp = (GameObject)Instantiate(RCC_GroundMaterials.Instance.frictions[i].groundParticles, transform.position, transform.rotation);
-                emission = temp.GetComponent<ParticleSystem>().emission;
+                GameObject groundParticle = Instantiate(RCC_GroundMaterials.Instance.frictions[i].groundParticles, transform.position, transform.rotation);
+                emission = groundParticle.GetComponent<ParticleSystem>().emission;
                 emission.enabled = false;
 
-                temp.transform.SetParent(wheelTransform[2], false);
-                temp.transform.localPosition = Vector3.zero;
-                temp.transform.localRotation = Quaternion.identity;
+                groundParticle.transform.SetParent(wheelTransform[2], false);
+                groundParticle.transform.localPosition = Vector3.zero;
+                groundParticle.transform.localRotation = Quaternion.identity;
 
-                wheel3Particles.Add(temp.GetComponent<ParticleSystem>());
+                wheel3Particles.Add(groundParticle.GetComponent<ParticleSystem>());
             }
 
             for (int i = 0; i < RCC_GroundMaterials.Instance.frictions.Length; i++)
             {
-                GameObject temp = (GameObject)Instantiate(RCC_GroundMaterials.Instance.frictions[i].groundParticles, transform.position, transform.rotation);
-                emission = temp.GetComponent<ParticleSystem>().emission;
+                GameObject groundParticle = Instantiate(RCC_GroundMaterials.Instance.frictions[i].groundParticles, transform.position, transform.rotation);
+                emission = groundParticle.GetComponent<ParticleSystem>().emission;
                 emission.enabled = false;
 
-                temp.transform.SetParent(wheelTransform[3], false);
-                temp.transform.localPosition = Vector3.zero;
-                temp.transform.localRotation = Quaternion.identity;
+                groundParticle.transform.SetParent(wheelTransform[3], false);
+                groundParticle.transform.localPosition = Vector3.zero;
+                groundParticle.transform.localRotation = Quaternion.identity;
 
-                wheel4Particles.Add(temp.GetComponent<ParticleSystem>());
+                wheel4Particles.Add(groundParticle.GetComponent<ParticleSystem>());
             }
         }
         else
@@ -153,8 +153,8 @@ public class PhotonCarObserver : Photon.MonoBehaviour {
     {
         if (!photonView.isMine)
         {
-            Vector3 predictedVelocity = networkCarLastPosition + (networkVelocity * (Time.time - updateTime));
-            LerpCarTransformsPositions(transform, predictedVelocity);
+            Vector3 predictedPosition = networkCarLastPosition + (networkVelocity * (Time.time - updateTime));
+            LerpCarTransformsPositions(transform, predictedPosition);
             LerpCarTransformsAngle(transform, networkCarLastAngle);
 
             if (steeringWheel != null)
@@ -278,8 +278,7 @@ public class PhotonCarObserver : Photon.MonoBehaviour {
                 }
             }
 
-            string ps = JsonConvert.SerializeObject(particleStatus);
-            stream.SendNext(ps);
+            stream.SendNext(JsonConvert.SerializeObject(particleStatus));
                 
         }
         else
@@ -304,9 +303,7 @@ public class PhotonCarObserver : Photon.MonoBehaviour {
                 networkWheelPositions.Add((Vector3)stream.ReceiveNext());
             }
 
-            string ps = (string)stream.ReceiveNext();
-
-            particleStatus = JsonConvert.DeserializeObject<List<int>>(ps);
+            particleStatus = JsonConvert.DeserializeObject<List<int>>((string)stream.ReceiveNext());
                        
             SetParticleEmission(wheel1Particles, particleStatus, 0);
             SetParticleEmission(wheel2Particles, particleStatus, 3);

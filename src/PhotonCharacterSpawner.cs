@@ -160,20 +160,20 @@ public class PhotonCharacterSpawner : Photon.MonoBehaviour
     public void OnPlayerDie(string dieData)
     {
         PlayerDieInfo pdi = Newtonsoft.Json.JsonConvert.DeserializeObject<PlayerDieInfo>(dieData);
-        PhotonPeopleSystem physiics = null;
+        PhotonPeopleSystem peopleSystem = null;
         foreach (GameObject ch in networkCharacters)
         {
             if (ch.GetComponent<PhotonWaypointBot>().playerID == pdi.diePlayerID)
             {
-                physiics = ch.GetComponent<PhotonPeopleSystem>();
+                peopleSystem = ch.GetComponent<PhotonPeopleSystem>();
                 break;
             }
             
         }
 
-        if (physiics != null)
+        if (peopleSystem != null)
         {
-            physiics.PlayerDie(true, pdi.direction, pdi.force);
+            peopleSystem.PlayerDie(true, pdi.direction, pdi.force);
             // spawn other 
             NewSpawn(pdi.newPlayerID, pdi.seed);
         }

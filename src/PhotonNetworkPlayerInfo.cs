@@ -60,12 +60,12 @@ public class PhotonNetworkPlayerInfo : MonoBehaviour {
         carObservar.SendPlayerHealth(playerHealth-1);        
     }
 
-    public void SetHealth(int h)
+    public void SetHealth(int health)
     {
-        playerHealth = h;
+        playerHealth = health;
         SetHealth();
 
-        if (h == 0)
+        if (health == 0)
         {
             wantedText.text = CommonUIManager.GetLocalizationString("BUSTED", "قبض عليك");
             if (carObservar.photonView.isMine)

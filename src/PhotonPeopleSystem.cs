@@ -54,13 +54,13 @@ public class PhotonPeopleSystem : MonoBehaviour
 
 
 	/// <summary>
-	/// When dir is true, ragdoll bones are first snapped to the current pose so the ragdoll starts
-	/// where the character stands. When false, the root moves to where the ragdoll lies. Either
-	/// call schedules destruction after RadollDestroyAfter seconds.
+	/// When enableRagdoll is true, ragdoll bones are first snapped to the current pose so the
+	/// ragdoll starts where the character stands. When false, the root moves to where the ragdoll
+	/// lies. Either call schedules destruction after RadollDestroyAfter seconds.
 	/// </summary>
-	void SetRagdoll(bool dir)
+	void SetRagdoll(bool enableRagdoll)
 	{
-		if (dir)
+		if (enableRagdoll)
 		{
 			foreach (RagdollSetup rb in ragdollSetup)
 			{
@@ -69,15 +69,15 @@ public class PhotonPeopleSystem : MonoBehaviour
 			}
 		}
 
-		if (!dir)
+		if (!enableRagdoll)
 		{
 			transform.position = ragdollRoot.position;
 		}
 
 		Destroy(gameObject, RadollDestroyAfter);
-		ragdollObject.SetActive(dir);
+		ragdollObject.SetActive(enableRagdoll);
 
-		useRagdoll = dir;
+		useRagdoll = enableRagdoll;
 	}
 
 	void OnTriggerEnter(Collider col)

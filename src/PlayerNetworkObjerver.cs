@@ -89,11 +89,11 @@ public class PlayerNetworkObjerver : Photon.MonoBehaviour
 			}
 		}
 	}
-	void PhotonNetworkManager_onPlayerDisConnected(PhotonPlayer newPlayer)
+	void PhotonNetworkManager_onPlayerDisConnected(PhotonPlayer disconnectedPlayer)
 	{
 		if (hangoutCarPlayer != null)
 		{
-			if (hangoutCarPlayer == newPlayer)
+			if (hangoutCarPlayer == disconnectedPlayer)
 			{
 				if (photonView.isMine)
 				{

@@ -102,8 +102,7 @@ public class PlayerVisualObserver : Photon.MonoBehaviour
 	[PunRPC]
 	public void RequestForClothConfig_RPC(int senderID)
 	{
-		PlayerClothConfig config = playerConfig;
-		config.Policelevel = DataManager.Instance.PoliceLevel;
+		playerConfig.Policelevel = DataManager.Instance.PoliceLevel;
 		string configString = Newtonsoft.Json.JsonConvert.SerializeObject(playerConfig);
 		photonView.RPC("ClothConfig_RPC", GetPlayerByID(senderID), configString);
 	}
