@@ -44,20 +44,20 @@ public class CarControllSwitcher : MonoBehaviour
 
     public void SetWheels(GameCar gameCar)
     {
-        // The int overload of Random.Range excludes the upper bound, so rn is 1 to 18 and one
-        // model is used for all wheels of the car.
-        int rn = UnityEngine.Random.Range(1, 19);
+        // The int overload of Random.Range excludes the upper bound, so wheelNumber is 1 to 18 and
+        // one model is used for all wheels of the car.
+        int wheelNumber = UnityEngine.Random.Range(1, 19);
         for (int i = 0; i < gameCar.wheels.Length; i++)
         {
             // The path must exist under a Resources folder; if Load returns null, Instantiate
             // throws.
-            GameObject wheelPrefab = Instantiate(Resources.Load<GameObject>("Wheels/Wheel - " + rn.ToString()));
-            wheelPrefab.transform.parent = gameCar.wheels[i];
+            GameObject wheel = Instantiate(Resources.Load<GameObject>("Wheels/Wheel - " + wheelNumber.ToString()));
+            wheel.transform.parent = gameCar.wheels[i];
             // Each wheel is parented under its wheel transform and reset to the local origin at
             // 0.85 scale.
-            wheelPrefab.transform.localScale = Vector3.one * 0.85f;
-            wheelPrefab.transform.localPosition = Vector3.zero;
-            wheelPrefab.transform.localRotation = Quaternion.identity;
+            wheel.transform.localScale = Vector3.one * 0.85f;
+            wheel.transform.localPosition = Vector3.zero;
+            wheel.transform.localRotation = Quaternion.identity;
         }
     }
 

@@ -72,9 +72,9 @@ public class CarSelectionFollowView : MonoBehaviour
 
 
 
-	void IOSSocialManager_OnInstagramPostResult(SA.Common.Models.Result obj)
+	void IOSSocialManager_OnInstagramPostResult(SA.Common.Models.Result result)
 	{
-		if (obj.IsSucceeded)
+		if (result.IsSucceeded)
 		{
 			IOSNativePopUpManager.showMessage("Posting Instagram", "Post Success!");
 
@@ -92,10 +92,10 @@ public class CarSelectionFollowView : MonoBehaviour
 		CommonUIManager.Instance.processView.gameObject.SetActive(false);
 	}
 
-	void IOSSocialManager_OnFacebookPostResult(SA.Common.Models.Result obj)
+	void IOSSocialManager_OnFacebookPostResult(SA.Common.Models.Result result)
 	{
 
-		if (obj.IsSucceeded)
+		if (result.IsSucceeded)
 		{
 			IOSNativePopUpManager.showMessage("Posting Facebook", "Post Success!");
 
@@ -110,9 +110,9 @@ public class CarSelectionFollowView : MonoBehaviour
 		CommonUIManager.Instance.processView.gameObject.SetActive(false);
 	}
 
-	void IOSSocialManager_OnTwitterPostResult(SA.Common.Models.Result obj)
+	void IOSSocialManager_OnTwitterPostResult(SA.Common.Models.Result result)
 	{
-		if (obj.IsSucceeded)
+		if (result.IsSucceeded)
 		{
 			IOSNativePopUpManager.showMessage("Posting Twitter", "Post Success!");
 			DataManager.Instance.Cash += 500;

@@ -146,9 +146,9 @@ public class CarSelectionSharingView : MonoBehaviour
 	/// <summary>
 	/// Never subscribed here, so this and the next two iOS handlers run only if attached elsewhere.
 	/// </summary>
-	void IOSSocialManager_OnInstagramPostResult(SA.Common.Models.Result obj)
+	void IOSSocialManager_OnInstagramPostResult(SA.Common.Models.Result result)
 	{
-		if (obj.IsSucceeded)
+		if (result.IsSucceeded)
 		{
 			IOSNativePopUpManager.showMessage("Posting Instagram", "Post Success!");
 			if (!ObscuredPrefs.HasKey("IsRewardedInstagramCarSelection"))
@@ -165,10 +165,10 @@ public class CarSelectionSharingView : MonoBehaviour
 		CommonUIManager.Instance.processView.gameObject.SetActive(false);
 	}
 
-	void IOSSocialManager_OnFacebookPostResult(SA.Common.Models.Result obj)
+	void IOSSocialManager_OnFacebookPostResult(SA.Common.Models.Result result)
 	{
 
-		if (obj.IsSucceeded)
+		if (result.IsSucceeded)
 		{
 			IOSNativePopUpManager.showMessage("Posting Facebook", "Post Success!");
 
@@ -188,9 +188,9 @@ public class CarSelectionSharingView : MonoBehaviour
 		CommonUIManager.Instance.processView.gameObject.SetActive(false);
 	}
 
-	void IOSSocialManager_OnTwitterPostResult(SA.Common.Models.Result obj)
+	void IOSSocialManager_OnTwitterPostResult(SA.Common.Models.Result result)
 	{
-		if (obj.IsSucceeded)
+		if (result.IsSucceeded)
 		{
 			IOSNativePopUpManager.showMessage("Posting Twitter", "Post Success!");
 			if (!ObscuredPrefs.HasKey("IsRewardedTwitterCarSelection"))

@@ -117,7 +117,7 @@ public class CarSelectionView : MonoBehaviour
 	private AdRequest GetAdRequest()
 	{
 
-		AdRequest request = new AdRequest.Builder()
+		return new AdRequest.Builder()
 			.SetGender(Gender.Male)
 			.SetBirthday(new System.DateTime(1995, 8, 19))
 			.TagForChildDirectedTreatment(false)
@@ -128,7 +128,6 @@ public class CarSelectionView : MonoBehaviour
 			.AddKeyword("Drift")
 			.AddKeyword("Need for speed")
 			.Build();
-		return request;
 	}
 
 	private void LoadIntertitialAd()
@@ -461,9 +460,9 @@ public class CarSelectionView : MonoBehaviour
 		DataManager.Instance.SelectedCar = carResourcesNames[currentCarIndex];
 		// The prefab name must match an entry under Resources/CarSelection, or Instantiate fails
 		// on null.
-		GameObject prefab = Instantiate(Resources.Load("CarSelection/" + carResourcesNames[currentCarIndex]) as GameObject,
-										   new Vector3(0, 2, 0), Quaternion.identity) as GameObject;
-		selectionCar = prefab.GetComponent<SelectionCar>();
+		GameObject carObject = Instantiate(Resources.Load("CarSelection/" + carResourcesNames[currentCarIndex]) as GameObject,
+										   new Vector3(0, 2, 0), Quaternion.identity);
+		selectionCar = carObject.GetComponent<SelectionCar>();
 		selectionCar.SetCarInfo(DataManager.Instance.GetCarInfo(currentCarIndex));
 
 		SetArrowButtons();
@@ -488,12 +487,12 @@ public class CarSelectionView : MonoBehaviour
 		// The game car's prefab under Resources/Cars is changed directly, so the customisation
 		// carries into play.
 		GameObject prefab = Resources.Load<GameObject>("Cars/" + carResourcesNames[currentCarIndex]);
-		GameCar c = prefab.GetComponent<GameCar>();
-		c.SetWriting(selectionCar.textWriting.text, selectionCar.textWriting.color);
-		c.SetPainting(selectionCar.goBody.GetComponent<MeshRenderer>().material.color);
-		c.SetPoster(selectionCar.imageFront.sprite, selectionCar.imageBack.sprite, selectionCar.imageLeft.sprite, selectionCar.imageRight.sprite);
+		GameCar gameCar = prefab.GetComponent<GameCar>();
+		gameCar.SetWriting(selectionCar.textWriting.text, selectionCar.textWriting.color);
+		gameCar.SetPainting(selectionCar.goBody.GetComponent<MeshRenderer>().material.color);
+		gameCar.SetPoster(selectionCar.imageFront.sprite, selectionCar.imageBack.sprite, selectionCar.imageLeft.sprite, selectionCar.imageRight.sprite);
 
-		c.SetSuspensions(selectionCar.info);
+		gameCar.SetSuspensions(selectionCar.info);
 
 
 	}

@@ -121,13 +121,13 @@ public class CarSelector : MonoBehaviour {
 	void UpdateNearestCar(){
 		nearestCar = null;
 		nearestNetworkCar = null;
-		float d1 = nearesetCarDistance;
+		float nearestDistance = nearesetCarDistance;
 
 		foreach (Transform car in radiusCars) {
 			if (car != null) {
-				float d2 = Vector3.Distance (car.position, transform.position);
+				float distance = Vector3.Distance (car.position, transform.position);
 				// Only the closest car under nearesetCarDistance is kept.
-				if (d2 < nearesetCarDistance && d2 < d1) {
+				if (distance < nearesetCarDistance && distance < nearestDistance) {
 					nearestCar = car;
 					GameCar gameCar = car.GetComponent<GameCar>();
 					// Every listed car must carry GameCar. A network pick also needs an interior
@@ -135,7 +135,7 @@ public class CarSelector : MonoBehaviour {
 					if (gameCar.hasInterior && !gameCar.otherSitsConfig [0].isUsed) {
 						nearestNetworkCar = car;
 					}
-					d1 = d2;
+					nearestDistance = distance;
 				}
 			}
 		}

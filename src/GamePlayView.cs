@@ -53,7 +53,7 @@ public class GamePlayView : MonoBehaviour
             bannerAd.Destroy();
         bannerAd = new BannerView(bannerId, AdSize.Banner, AdPosition.Top);
 
-        AdRequest builder = new AdRequest.Builder()
+        AdRequest request = new AdRequest.Builder()
             .SetGender(Gender.Male)
             .SetBirthday(new DateTime(1995, 08, 19))
             .TagForChildDirectedTreatment(false)
@@ -64,7 +64,7 @@ public class GamePlayView : MonoBehaviour
             .AddKeyword("Drift")
             .AddKeyword("Need for speed")
             .Build();
-        bannerAd.LoadAd(builder);
+        bannerAd.LoadAd(request);
     }
     private void Start()
     {
@@ -133,9 +133,9 @@ public class GamePlayView : MonoBehaviour
         }
     }
 
-    private void IOSSocialManager_OnInstagramPostResult (Result obj)
+    private void IOSSocialManager_OnInstagramPostResult (Result result)
     {
-        if (obj.IsSucceeded)
+        if (result.IsSucceeded)
         {
             IOSNativePopUpManager.showMessage ("Posting Instagram", "Post Success!");
 
@@ -218,9 +218,9 @@ public class GamePlayView : MonoBehaviour
         gamePlayNotificationText.gameObject.SetActive (false);
     }
 
-    private void IOSSocialManager_OnFacebookPostResult (Result obj)
+    private void IOSSocialManager_OnFacebookPostResult (Result result)
     {
-        if (obj.IsSucceeded)
+        if (result.IsSucceeded)
         {
             IOSNativePopUpManager.showMessage ("Posting Facebook", "Post Success!");
 
@@ -239,9 +239,9 @@ public class GamePlayView : MonoBehaviour
         CommonUIManager.Instance.processView.gameObject.SetActive (false); 
     }
 
-    private void IOSSocialManager_OnTwitterPostResult (Result obj)
+    private void IOSSocialManager_OnTwitterPostResult (Result result)
     {
-        if (obj.IsSucceeded)
+        if (result.IsSucceeded)
         {
             IOSNativePopUpManager.showMessage ("Posting Twitter", "Post Success!");
 

@@ -45,9 +45,7 @@ public class PaintView : MonoBehaviour
         float heightRate = (pos.y - (Screen.height * imageColor.rectTransform.anchorMin.y)) / ((Screen.height * imageColor.rectTransform.anchorMax.y) - (Screen.height * imageColor.rectTransform.anchorMin.y));
         int texturePosY = Mathf.FloorToInt(heightRate * 512);
 
-        var pixel = texture.GetPixel(texturePosX, texturePosY);
-
-        return pixel;
+        return texture.GetPixel(texturePosX, texturePosY);
     }
 
     private Vector2 GetPcPosition()

@@ -9,9 +9,9 @@ public class PeopleWaypoints : MonoBehaviour
     void Awake()
     {
         path.waypoints = new List<Vector3>();
-        foreach (Transform obj in paths)
+        foreach (Transform waypoint in paths)
         {
-            path.waypoints.Add(obj.position);
+            path.waypoints.Add(waypoint.position);
         }
     }
 

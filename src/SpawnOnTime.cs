@@ -36,7 +36,7 @@ public class SpawnOnTime : MonoBehaviour
 	{
 		if (currentSpawnCount < maxSpawnCount)
 		{
-			GameObject go = (GameObject) GameObject.Instantiate(Prefabs[Random.Range(0, Prefabs.Length)].gameObject, transform.position, transform.rotation);
+			GameObject go = GameObject.Instantiate(Prefabs[Random.Range(0, Prefabs.Length)].gameObject, transform.position, transform.rotation);
 			currentSpawnCount++;
 			Invoke("Spawn", SpawnTime);
 
@@ -51,7 +51,7 @@ public class SpawnOnTime : MonoBehaviour
 	{
 		if (currentSpawnCount < maxSpawnCount)
 		{
-			GameObject go = (GameObject) GameObject.Instantiate(Prefabs[Random.Range(0, Prefabs.Length)].gameObject, transform.position, transform.rotation);
+			GameObject go = GameObject.Instantiate(Prefabs[Random.Range(0, Prefabs.Length)].gameObject, transform.position, transform.rotation);
 
 			currentSpawnCount++;
 

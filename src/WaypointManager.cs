@@ -48,13 +48,13 @@ public class WaypointManager : MonoBehaviour
 	/// </summary>
 	public void InvertWaypointPath(WaypointPath path)
 	{
-		List<Vector3> points = new List<Vector3>();
+		List<Vector3> reversedWaypoints = new List<Vector3>();
 
 		for (int i = path.waypoints.Count - 1; i >= 0; i--)
 		{
-			points.Add(path.waypoints[i]);
+			reversedWaypoints.Add(path.waypoints[i]);
 		}
 
-		path.waypoints = points;
+		path.waypoints = reversedWaypoints;
 	}
 }

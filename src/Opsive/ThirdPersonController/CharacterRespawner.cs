@@ -61,7 +61,7 @@ namespace Opsive.ThirdPersonController
 			m_Controller.SetPosition(position);
 			m_Controller.SetRotation(rotation);
 			// Raised after moving so listeners see the new pose.
-			EventHandler.ExecuteEvent((object)m_GameObject, "OnRespawn");
+			EventHandler.ExecuteEvent(m_GameObject, "OnRespawn");
 		}
 
     }
